@@ -1,4 +1,4 @@
-using Uvijek.Baze;
+using Uvijek;
 
 namespace RendaLix
 {

@@ -215,9 +215,9 @@ namespace RendaLix
             double visina = 10 + razmak;
             double visina1 = visina;
             int tab = 0;
-            po.printFont = new XFont(po.font, 11, XFontStyle.Regular, po.pdfFontOptions);
-            var velicinaLiniije1 = po.printFont.GetHeight(po.gfx);
-            double visinaPageIspisa = po.pagePDF.Height / po.printFont.GetHeight(po.gfx) - 10 - 15;
+            po.printFont = new XFont(po.font, 11, XFontStyleEx.Regular, po.pdfFontOptions);
+            var velicinaLiniije1 = po.printFont.GetHeight();
+            double visinaPageIspisa = po.pagePDF.Height / po.printFont.GetHeight() - 10 - 15;
 
             double linespacing = po.printFont.Size * 6;
 

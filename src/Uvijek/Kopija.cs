@@ -1,0 +1,10 @@
+using System;
+using System.Windows.Forms;
+
+namespace Uvijek
+{
+    public class Kopija : Form
+    {
+        public Kopija(bool x) { }
+    }
+}
