@@ -135,14 +135,14 @@ namespace RendaLix
                     else
                     {
                         if (!Directory.Exists(
-                            Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\Eureka-pdf_dokumenti"))
+                            Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + Uvijek.xx.dir() + "Eureka-pdf_dokumenti"))
                             Directory.CreateDirectory(
-                                Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\Eureka-pdf_dokumenti");
-                        ime = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + "\\Eureka-pdf_dokumenti\\" + ime + ".pdf";
+                                Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + Uvijek.xx.dir() + "Eureka-pdf_dokumenti");
+                        ime = Environment.GetFolderPath(Environment.SpecialFolder.Desktop) + Uvijek.xx.dir() + "Eureka-pdf_dokumenti" + Uvijek.xx.dir() + ime + ".pdf";
                         try
                         {
                             documentPDF.Save(ime);
-                            Process.Start(ime);
+                            if (Uvijek.xx.Mono()) Process.Start("xdg-open", "\"" + ime + "\""); else Process.Start(ime);
                         }
                         catch (Exception)
                         {

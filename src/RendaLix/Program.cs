@@ -14,7 +14,8 @@ namespace RendaLix
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new formRendaLix(false, 0, "", ""));
+            var f = new formRendaLix(false, 0, "", "");
+            if (!f.IsDisposed) Application.Run(f);
 
         }
 

@@ -89,7 +89,11 @@ namespace Uvijek
             }
         }
 
-        public static bool birajBazu(string vrsta) { throw new NotImplementedException(); }
+        // dijalog izbora baze i sheme na serveru iz postavki; false kad se odustane
+        public static bool birajBazu(string vrsta)
+        {
+            using (var f = new BirajBazu(vrsta)) return f.ShowDialog() == DialogResult.OK;
+        }
     }
 
     // definicija tablice: provjeri() je kreira ili joj doda kolone koje su naknadno dodane

@@ -1,16 +1,77 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
 
 namespace Uvijek
 {
     public static class Tekst
     {
-        public static string prikBroj(decimal broj, int duzina, int decimala, string dodatak = "") { throw new NotImplementedException(); }
-        public static string vratiTekst(string tekst, int duzina, bool desno, char znak) { throw new NotImplementedException(); }
-        public static DataTable csvUDataTable(Stream stream) { throw new NotImplementedException(); }
-        public static DataTable csvUDataTable(string datoteka) { throw new NotImplementedException(); }
-        public static decimal stringUDecimal(string tekst) { throw new NotImplementedException(); }
-        public static string vratiDatum(DateTime datum, bool sVremenom) { throw new NotImplementedException(); }
+        // broj u formatu kulture (de-DE: 1.234,56) s dodatkom, poravnat desno na duzina znakova
+        public static string prikBroj(decimal broj, int duzina, int decimala, string dodatak = "")
+        {
+            return (broj.ToString("N" + decimala) + dodatak).PadLeft(duzina);
+        }
+
+        // tekst skraćen ili dopunjen znakom do duzina; desno = poravnat udesno
+        public static string vratiTekst(string tekst, int duzina, bool desno, char znak)
+        {
+            if (tekst.Length > duzina) return tekst.Substring(0, duzina);
+            return desno ? tekst.PadLeft(duzina, znak) : tekst.PadRight(duzina, znak);
+        }
+
+        // csv odvojen s ';', prvi red su nazivi kolona; UTF-8, inače Windows-1250
+        public static DataTable csvUDataTable(Stream stream)
+        {
+            var ms = new MemoryStream();
+            stream.CopyTo(ms);
+            string tekst;
+            try { tekst = new UTF8Encoding(false, true).GetString(ms.ToArray()); }
+            catch (DecoderFallbackException) { tekst = Encoding.GetEncoding(1250).GetString(ms.ToArray()); }
+
+            var tablica = new DataTable();
+            var redovi = tekst.TrimStart('\uFEFF').Split('\n').Select(r => r.TrimEnd('\r')).Where(r => r.Trim() != "").ToList();
+            if (redovi.Count == 0) return tablica;
+            foreach (var k in polja(redovi[0])) tablica.Columns.Add(k.Trim());
+            foreach (var r in redovi.Skip(1))
+                tablica.Rows.Add(polja(r).Take(tablica.Columns.Count).ToArray());
+            return tablica;
+        }
+
+        public static DataTable csvUDataTable(string datoteka)
+        {
+            using (var f = File.OpenRead(datoteka)) return csvUDataTable(f);
+        }
+
+        // polja jednog reda; polje pod navodnicima smije sadržavati ';'
+        private static string[] polja(string red)
+        {
+            return Regex.Matches(red, "(?<=^|;)(\"(?:[^\"]|\"\")*\"|[^;]*)").Cast<Match>()
+                .Select(m => m.Value.Length > 1 && m.Value.StartsWith("\"") && m.Value.EndsWith("\"") ? m.Value.Substring(1, m.Value.Length - 2).Replace("\"\"", "\"") : m.Value)
+                .ToArray();
+        }
+
+        // broj zapisan u kulturi (1.234,56) ili s decimalnom točkom (1234.56 iz ufa.csv); prazno je 0
+        public static decimal stringUDecimal(string tekst)
+        {
+            string s = Regex.Replace(tekst ?? "", @"\s", "");
+            int i = s.LastIndexOfAny(new[] { '.', ',' });
+            // zadnja točka ili zarez je decimalni znak, osim kad se ponavlja ili je jedini znak grupe kulture s 3 znamenke iza
+            if (i >= 0 && (s.IndexOf(s[i]) < i || (s.IndexOfAny(new[] { '.', ',' }) == i &&
+                s[i].ToString() == CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator && s.Length - i == 4)))
+                i = -1;
+            string cijeli = Regex.Replace(i < 0 ? s : s.Substring(0, i), "[.,]", "");
+            decimal.TryParse(i < 0 ? cijeli : cijeli + "." + s.Substring(i + 1), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal broj);
+            return broj;
+        }
+
+        // datum kako ga PostgreSQL prima: 2026-12-10 ili 2026-12-10 14:05:00
+        public static string vratiDatum(DateTime datum, bool sVremenom)
+        {
+            return datum.ToString(sVremenom ? "yyyy-MM-dd HH:mm:ss" : "yyyy-MM-dd", CultureInfo.InvariantCulture);
+        }
     }
 }

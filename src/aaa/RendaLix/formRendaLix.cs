@@ -869,12 +869,15 @@ namespace RendaLix
                 comboBoxSifraNamjene.SelectedValue = dgv.CurrentRow.Cells["__sifranamjene"].Value.ToString();
                 mtbOpisPlacanja.Text = dgv.CurrentRow.Cells["Opis"].Value.ToString();
 
+                if (baza.Trim() == "stavkenaloga")
+                {
                 mtbNazivPlatitelja.Text = dgv.CurrentRow.Cells["__platiteljnaziv"].Value.ToString();
                 mtbPlatiteljAdresa.Text = dgv.CurrentRow.Cells["__platiteljadresa"].Value.ToString();
                 mtbPlatiteljMjesto.Text = dgv.CurrentRow.Cells["__platiteljmjesto"].Value.ToString();
                 mtbIBANPlatitelja.Text = dgv.CurrentRow.Cells["__ibanplatitelja"].Value.ToString();
 
                 checkBoxPlatiteljRucno.Checked = (Boolean)dgv.CurrentRow.Cells["__platiteljrucno"].Value;
+                }
 
                 if ( baza.Trim() == "stavkenaloga") dateDatumIzvrsenja.Text = dgv.CurrentRow.Cells["Datum"].Value.ToString();
                 if (baza.Trim() == "predlosci") mtbNazivPredloska.Text = dgv.CurrentRow.Cells["Naziv"].Value.ToString();

@@ -1,0 +1,87 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using RendaLix;
+using Xunit;
+using static Okolina;
+
+// job 9 (pregled naloga), 10 (HUB-3 obrasci), 13 (Printaj.posaljiTablicuNaIspis) i prijelom stranica
+public class IspisTest
+{
+    [Fact]
+    public void PregledNalogaUPdf()
+    {
+        var f = Pokreni("pregled", "Plaće prosinac");
+        string tekst = Ui(() =>
+        {
+            UpisiNalog(f, "Prvi d.o.o.", "1.234,56"); Klik(f, "btnSpremi");
+            UpisiNalog(f, "Drugi d.o.o.", "10,00");
+            Polje<ComboBox>(f, "comboBoxSifraNamjene").SelectedValue = "SALA";
+            Klik(f, "btnSpremi");
+            Polje<CheckBox>(f, "checkUPdf").Checked = true;
+            Klik(f, "btnIspisiPregled");
+            return Pdf();
+        });
+        Assert.Contains("Nalozi Plaće prosinac", tekst);
+        Assert.Matches(@"Iznos\s+Opis", tekst);
+        Assert.Matches(@"1\.234,56\s+HRK\s+Plaćanje računa\s+HR99", tekst);
+        Assert.Matches(@"Drugi d\.o\.o\., Vukovarska 5, Split, HR\s+HR1210010051863000160\s+HR01 1236", tekst);
+        Assert.Contains("Šifra namjene: SALA", tekst);
+        Assert.Matches(@"Ukupno:\s+1\.244,56", tekst);
+        Ui(() => f.Close());
+    }
+
+    static double[] VisineIznosa(string bbox) =>
+        Regex.Matches(bbox, "yMin=\"([0-9.]+)\"[^>]*>==").Cast<Match>().Select(m => Math.Round(double.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture))).ToArray();
+
+    [Fact]
+    public void ObrasciHub3TriPoStraniciSPomacima()
+    {
+        var f = Pokreni("hub");
+        IbanPlatitelja(f, "hub");
+        string tekst = Ui(() =>
+        {
+            foreach (var i in new[] { "1.234,56", "2,00", "3,00", "4,00" }) { UpisiNalog(f, "Primatelj " + i, i, datum: "24.12.2026"); Klik(f, "btnSpremi"); }
+            Polje<CheckBox>(f, "checkUPdf").Checked = true;
+            Klik(f, "btnIspisiObrazac");
+            return Pdf();
+        });
+        Assert.Equal(2, tekst.Count(c => c == '\f'));
+        Assert.Contains("==1.234,56", tekst);
+        Assert.Contains("Moja tvrtka d.o.o.", tekst);
+        Assert.Contains("HR1723600001101234565", tekst);
+        Assert.Contains("HR011236", tekst);
+        Assert.Contains("24.12.2026", tekst);
+        var bez = Ui(() => { Klik(f, "btnIspisiObrazac"); return VisineIznosa(Pdf("-bbox")); });
+
+        PostavkaVirmana("hub", "pocetakispisa", "50");
+        PostavkaVirmana("hub", "razmakispisa", "20");
+        var s = Ui(() => { Klik(f, "btnIspisiObrazac"); return VisineIznosa(Pdf("-bbox")); });
+        // dva iznosa po nalogu; drugi nalog 285 točaka niže, s razmakom još 20
+        Assert.Equal(285, bez[2] - bez[0]);
+        Assert.Equal(new[] { bez[0] + 50, bez[0] + 50 + 305, bez[0] + 50 + 610 }, new[] { s[0], s[2], s[4] });
+        Ui(() => f.Close());
+    }
+
+    [Fact]
+    public void TablicaSeLomiNaStraniceSaZaglavljemIZbrojem()
+    {
+        Postavke("tablica");
+        var t = new DataTable();
+        t.Columns.Add("Naziv");
+        t.Columns.Add("Iznos", typeof(decimal));
+        for (int i = 1; i <= 80; i++) t.Rows.Add("Stavka " + i, 1.5m);
+        printer_PDF();
+        string tekst = Ui(() => { Printaj.posaljiTablicuNaIspis(t, "Popis stavki", new[] { "Iznos" }, new[] { "Iznos" }); return Pdf(); });
+
+        var stranice = tekst.Split('\f').Where(s => s.Trim() != "").ToArray();
+        Assert.True(stranice.Length >= 2);
+        Assert.All(stranice, s => Assert.Matches(@"Popis stavki[\s\S]*Naziv\s+Iznos", s));
+        Assert.Equal(80, Regex.Matches(tekst, @"Stavka \d+\s+1,50").Count);
+        Assert.Matches(@"Ukupno:\s+120,00", stranice.Last());
+    }
+
+    static void printer_PDF() => Uvijek.printer.PrintajPDF = true;
+}
