@@ -74,13 +74,41 @@ public class IspisTest
         t.Columns.Add("Iznos", typeof(decimal));
         for (int i = 1; i <= 80; i++) t.Rows.Add("Stavka " + i, 1.5m);
         printer_PDF();
-        string tekst = Ui(() => { Printaj.posaljiTablicuNaIspis(t, "Popis stavki", new[] { "Iznos" }, new[] { "Iznos" }); return Pdf(); });
+        string tekst = Ui(() => { System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE"); Printaj.posaljiTablicuNaIspis(t, "Popis stavki", new[] { "Iznos" }, new[] { "Iznos" }); return Pdf(); });
 
         var stranice = tekst.Split('\f').Where(s => s.Trim() != "").ToArray();
         Assert.True(stranice.Length >= 2);
         Assert.All(stranice, s => Assert.Matches(@"Popis stavki[\s\S]*Naziv\s+Iznos", s));
         Assert.Equal(80, Regex.Matches(tekst, @"Stavka \d+\s+1,50").Count);
         Assert.Matches(@"Ukupno:\s+120,00", stranice.Last());
+    }
+
+    [Fact]
+    public void PrinterIspisujeStranicuPoDogadajuKaoPdf()
+    {
+        Postavke("printer");
+        PdfSharp.Internal.NativeMethods.FontDirectory = "/usr/share/fonts/";
+        var redovi = Enumerable.Range(1, 80).Select(i => new[] { new Uvijek.printer.pisistring("Red " + i, 100, false, false, false, 0f, false, false, "") }).ToArray();
+        Func<Uvijek.printer.printerOpcije> opcije = () => new Uvijek.printer.printerOpcije
+        {
+            documentPDF = new PdfSharp.Pdf.PdfDocument(), font = "DejaVu Sans", velicinaFonta = 11f, lijevaMargina = 22, gornjaMargina = 22, brojStranice = 1,
+            naslov = "Naslov", stringZaPrintanje1 = redovi, zaglavlje = new Uvijek.printer.pisistring[0][],
+            pdfFontOptions = new PdfSharp.Drawing.XPdfFontOptions(PdfSharp.Pdf.PdfFontEncoding.Unicode)
+        };
+        var pdf = Uvijek.printer.pd_PrintPage(null, null, opcije());
+
+        var po = opcije();
+        int stranica = 0;
+        using (var bmp = new System.Drawing.Bitmap(100, 100))
+        using (var g = System.Drawing.Graphics.FromImage(bmp))
+            do
+            {
+                po = Uvijek.printer.pd_PrintPage(null, new System.Drawing.Printing.PrintPageEventArgs(g, new System.Drawing.Rectangle(0, 0, 787, 1070), new System.Drawing.Rectangle(0, 0, 827, 1169), null), po);
+                stranica++;
+            } while (po.hasMorePages && stranica < 10);
+        Assert.True(pdf.documentPDF.PageCount > 1);
+        Assert.Equal(pdf.documentPDF.PageCount, stranica);
+        Assert.Equal(80, po.redniBroj);
     }
 
     static void printer_PDF() => Uvijek.printer.PrintajPDF = true;

@@ -1,0 +1,82 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using RendaLix;
+using Uvijek;
+using Xunit;
+using static Okolina;
+
+// job 2 (grupe naloga) i job 11 (Postavke virmana)
+public class GrupeIPostavkeTest
+{
+    [Fact]
+    public void NovaBatchGrupaIPromjenaGrupeNaloga()
+    {
+        var f = Pokreni("grupe", "Prva grupa");
+        int prva = Grupa(f);
+        Ui(() => { UpisiNalog(f, "Prvi d.o.o.", "1,00"); Klik(f, "btnSpremi"); });
+
+        Odgovori<GrupaNaloga>(g =>
+        {
+            Kontrola<TextBox>(g, "mtbNaziv").Text = "Batch grupa";
+            Kontrola<CheckBox>(g, "checkBoxBatchBooking").Checked = true;
+            Kontrola<ComboBox>(g, "comboBoxKategorijaNamjene").SelectedValue = "SUPP";
+            Kontrola<ComboBox>(g, "comboBoxSifraNamjene").SelectedValue = "GDSV";
+            Kontrola<TextBox>(g, "mtbModelPrimatelja").Text = "HR01";
+            Kontrola<TextBox>(g, "mtbPnbPrimatelja").Text = "777-2";
+            Kontrola<Button>(g, "btnNovaGrupa").PerformClick();
+        });
+        string nalog = Ui(() =>
+        {
+            Klik(f, "btnPromjeniGrupu");
+            Klik(f, "btnNoviNalog");
+            return string.Join("|", Polje<DataGridView>(f, "dgv").Rows.Count, Polje<ComboBox>(f, "comboBoxKategorijaNamjene").Enabled,
+                Polje<ComboBox>(f, "comboBoxKategorijaNamjene").SelectedValue, Polje<ComboBox>(f, "comboBoxSifraNamjene").SelectedValue,
+                Polje<TextBox>(f, "mtbModelPrimatelja").Text, Polje<TextBox>(f, "mtbPnbPrimatelja").Text);
+        });
+        Assert.Equal("0|False|SUPP|GDSV|HR01|777-2", nalog);
+        Assert.Equal("Batch grupa|true", Sql("SELECT naziv||'|'||batchbooking FROM grupe.grupanaloga WHERE grupanalogaid=" + Grupa(f)));
+
+        // natrag na prvu grupu izborom iz popisa
+        Odgovori<GrupaNaloga>(g =>
+        {
+            var dgv = Kontrola<DataGridView>(g, "dgv");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells["__grupanalogaid"].Value == prva).Cells[0];
+            Kontrola<Button>(g, "btnIzaberi").PerformClick();
+        });
+        string grupa = Ui(() => { Klik(f, "btnPromjeniGrupu"); return Polje<TextBox>(f, "mtbNazivGrupeNaloga").Text.Trim() + "|" + Polje<DataGridView>(f, "dgv").Rows.Count; });
+        Assert.Equal("Prva grupa|1", grupa);
+
+        Odgovori<GrupaNaloga>(g => Kontrola<Button>(g, "btnPromjenaBaze").PerformClick());
+        Assert.Equal(DialogResult.Retry, Ui(() => new GrupaNaloga(true).ShowDialog()));
+        Ui(() => f.Close());
+    }
+
+    [Fact]
+    public void PostavkeVirmanaMapeIspisIIbanPlatitelja()
+    {
+        var f = Pokreni("postavkev");
+        Odgovori<PostavkeVirmani>(p =>
+        {
+            Kontrola<TextBox>(p, "mtbMapaDatoteka").Text = "/tmp/sepa";
+            Kontrola<TextBox>(p, "mtbMapaDonosa").Text = "/tmp/ufe";
+            Kontrola<TextBox>(p, "mtbPocetakIspisa").Text = "2,5";
+            Kontrola<TextBox>(p, "mtbRazmakIspisa").Text = "3";
+            Kontrola<Button>(p, "btnSpremi").PerformClick();
+            Kontrola<Button>(p, "btnNoviIban").PerformClick();
+            Kontrola<TextBox>(p, "mtbOpis").Text = "Zaba";
+            Kontrola<TextBox>(p, "mtbIBAN").Text = "HR1723600001101234565";
+            Kontrola<TextBox>(p, "mtbBIC").Text = "ZABAHR2X";
+            Kontrola<Button>(p, "btnSpremiIban").PerformClick();
+            p.Close();
+        });
+        Ui(() => Polje<ToolStripMenuItem>(f, "postavkeVirmanaToolStripMenuItem").PerformClick());
+
+        Assert.Equal("/tmp/sepa|/tmp/ufe|2,5|3", string.Join("|", new[] { "mapadatoteka", "mapadonosa", "pocetakispisa", "razmakispisa" }.Select(PostavkeVirmani.vratiPostavku)));
+        Assert.Equal("ZABAHR2X", Sql("SELECT bic FROM postavkev.ibanplatitelja WHERE iban='HR1723600001101234565'"));
+        OtvoriGrupu(f, Grupa(f));
+        Assert.Contains("HR1723600001101234565 Zaba", Ui(() => ((DataTable)Polje<ComboBox>(f, "comboBoxIbanPlatitelja").DataSource).Rows.Cast<DataRow>().Select(r => r["naziv"].ToString())));
+        Ui(() => f.Close());
+    }
+}
