@@ -36,7 +36,7 @@ public static class Okolina
         File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\nexit 0\n");
         System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(bin, "xdg-open")).WaitForExit();
         Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
-        Sql("DROP DATABASE IF EXISTS " + BAZA, null);
+        Sql("DROP DATABASE IF EXISTS " + BAZA + " WITH (FORCE)", null);
         Sql("CREATE DATABASE " + BAZA, null);
 
         // lokalna varijabla: nit ne smije čekati statički konstruktor

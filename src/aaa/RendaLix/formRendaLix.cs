@@ -1338,6 +1338,7 @@ namespace RendaLix
         private void formRendaLix_Shown(object sender, EventArgs e)
         {
             if (grupanalogaid == 0) Close();
+            btnIspisiObrazac.BringToFront();
         }
 
         private void kreiranjeRezervneKopijeToolStripMenuItem_Click(object sender, EventArgs e)
@@ -2384,6 +2385,7 @@ namespace RendaLix
             this.panel1.Name = "panel1";
             this.panel1.Size = new Size(1225, 684);
             this.panel1.TabIndex = 185;
+            this.panel1.Visible = false;
             // 
             // formRendaLix
             // 
