@@ -73,7 +73,7 @@ public class IspisTest
         t.Columns.Add("Naziv");
         t.Columns.Add("Iznos", typeof(decimal));
         for (int i = 1; i <= 80; i++) t.Rows.Add("Stavka " + i, 1.5m);
-        printer_PDF();
+        Uvijek.printer.PrintajPDF = true;
         string tekst = Ui(() => { System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE"); Printaj.posaljiTablicuNaIspis(t, "Popis stavki", new[] { "Iznos" }, new[] { "Iznos" }); return Pdf(); });
 
         var stranice = tekst.Split('\f').Where(s => s.Trim() != "").ToArray();
@@ -110,6 +110,4 @@ public class IspisTest
         Assert.Equal(pdf.documentPDF.PageCount, stranica);
         Assert.Equal(80, po.redniBroj);
     }
-
-    static void printer_PDF() => Uvijek.printer.PrintajPDF = true;
 }
