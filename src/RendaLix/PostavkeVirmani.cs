@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using Npgsql;
 using Uvijek;
@@ -39,18 +40,21 @@ namespace RendaLix
             InitializeComponent();
         }
 
-        static string cs => Postavke.UcitajConnectionString(Baze.imebazeVIRMANI);
+        static string cs()
+        {
+            return Postavke.UcitajConnectionString(Baze.imebazeVIRMANI);
+        }
 
         // postavka iz tablice maticni sheme virmana, "" ako je nema
         public static string vratiPostavku(string naziv)
         {
-            return Baze.npgsqlScalar("SELECT postavka FROM " + Baze.imeshemeVIRMANI + ".maticni WHERE nazivpostavke=@naziv ORDER BY maticniid LIMIT 1", cs, true,
+            return Baze.npgsqlScalar("SELECT postavka FROM " + Baze.imeshemeVIRMANI + ".maticni WHERE nazivpostavke=@naziv ORDER BY maticniid LIMIT 1", cs(), true,
                 new[] { new NpgsqlParameter("@naziv", naziv) }, true).ToString();
         }
 
         private static void spremiPostavku(string naziv, string postavka)
         {
-            Baze.npgsqlScalar("DELETE FROM " + Baze.imeshemeVIRMANI + ".maticni WHERE nazivpostavke=@naziv; INSERT INTO " + Baze.imeshemeVIRMANI + ".maticni (nazivpostavke, postavka) VALUES (@naziv, @postavka)", cs, true,
+            Baze.npgsqlScalar("DELETE FROM " + Baze.imeshemeVIRMANI + ".maticni WHERE nazivpostavke=@naziv; INSERT INTO " + Baze.imeshemeVIRMANI + ".maticni (nazivpostavke, postavka) VALUES (@naziv, @postavka)", cs(), true,
                 new[] { new NpgsqlParameter("@naziv", naziv), new NpgsqlParameter("@postavka", postavka.Trim()) });
         }
 
@@ -66,7 +70,7 @@ namespace RendaLix
         private void btnSpremi_Click(object sender, EventArgs e)
         {
             lblGreska.Text = "";
-            if (!double.TryParse("0" + mtbPocetakIspisa.Text.Trim(), out _) || !double.TryParse("0" + mtbRazmakIspisa.Text.Trim(), out _))
+            if (!jeBroj(mtbPocetakIspisa.Text) || !jeBroj(mtbRazmakIspisa.Text))
             {
                 lblGreska.Text = "Početak i razmak ispisa moraju biti brojevi!";
                 return;
@@ -78,11 +82,18 @@ namespace RendaLix
             lblGreska.Text = "Postavke spremljene.";
         }
 
+        // kako ga čita ispis virmana (Convert.ToDouble u kulturi programa), bez točke tisućica; prazno je 0
+        private static bool jeBroj(string tekst)
+        {
+            double broj;
+            return tekst.Trim() == "" || double.TryParse(tekst.Trim(), NumberStyles.AllowLeadingSign | NumberStyles.AllowDecimalPoint, CultureInfo.CurrentCulture, out broj);
+        }
+
         #region ... IBAN platitelja ...
 
         private void punidgv()
         {
-            dgv.DataSource = Baze.VratiTablicu("SELECT opis as \"Opis\", iban as \"IBAN\", bic as \"BIC\", glavni as \"Glavni\", ibanplatiteljaid as __ibanplatiteljaid FROM " + Baze.imeshemeVIRMANI + ".ibanplatitelja ORDER BY opis", cs);
+            dgv.DataSource = Baze.VratiTablicu("SELECT opis as \"Opis\", iban as \"IBAN\", bic as \"BIC\", glavni as \"Glavni\", ibanplatiteljaid as __ibanplatiteljaid FROM " + Baze.imeshemeVIRMANI + ".ibanplatitelja ORDER BY opis", cs());
             Baze.MakniKolone(dgv);
             dgv.Columns["Opis"].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             btnNoviIban_Click(null, null);
@@ -96,7 +107,7 @@ namespace RendaLix
             mtbOpis.Text = red.Cells["Opis"].Value.ToString();
             mtbIBAN.Text = red.Cells["IBAN"].Value.ToString();
             mtbBIC.Text = red.Cells["BIC"].Value.ToString();
-            checkBoxGlavni.Checked = red.Cells["Glavni"].Value is bool b && b;
+            checkBoxGlavni.Checked = red.Cells["Glavni"].Value != DBNull.Value && (bool)red.Cells["Glavni"].Value;
         }
 
         private void btnNoviIban_Click(object sender, EventArgs e)
@@ -118,7 +129,7 @@ namespace RendaLix
             if (lblGreska.Text != "") return;
 
             var b = BazaVirmani.ibanPlatitelja();
-            Baze.npgsqlScalar(ibanplatiteljaid == 0 ? b.kreirajCmdInsert() : b.kreirajCmdUpdate("ibanplatiteljaid=" + ibanplatiteljaid), cs, true, new[]
+            Baze.npgsqlScalar(ibanplatiteljaid == 0 ? b.kreirajCmdInsert() : b.kreirajCmdUpdate("ibanplatiteljaid=" + ibanplatiteljaid), cs(), true, new[]
             {
                 new NpgsqlParameter("@opis", mtbOpis.Text.Trim()),
                 new NpgsqlParameter("@iban", mtbIBAN.Text),
@@ -132,7 +143,7 @@ namespace RendaLix
         {
             if (ibanplatiteljaid == 0) return;
             if (MessageBox.Show("Obrisati IBAN " + mtbIBAN.Text + "?", "Brisanje", MessageBoxButtons.YesNo) != DialogResult.Yes) return;
-            Baze.npgsql("DELETE FROM " + Baze.imeshemeVIRMANI + ".ibanplatitelja WHERE ibanplatiteljaid=" + ibanplatiteljaid, cs);
+            Baze.npgsql("DELETE FROM " + Baze.imeshemeVIRMANI + ".ibanplatitelja WHERE ibanplatiteljaid=" + ibanplatiteljaid, cs());
             punidgv();
         }
 

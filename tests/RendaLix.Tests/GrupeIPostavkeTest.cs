@@ -45,8 +45,8 @@ public class GrupeIPostavkeTest
             dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().Single(r => (int)r.Cells["__grupanalogaid"].Value == prva).Cells[0];
             Kontrola<Button>(g, "btnIzaberi").PerformClick();
         });
-        string grupa = Ui(() => { Klik(f, "btnPromjeniGrupu"); return Polje<TextBox>(f, "mtbNazivGrupeNaloga").Text.Trim() + "|" + Polje<DataGridView>(f, "dgv").Rows.Count; });
-        Assert.Equal("Prva grupa|1", grupa);
+        string grupa = Ui(() => { Klik(f, "btnPromjeniGrupu"); return Polje<TextBox>(f, "mtbNazivGrupeNaloga").Text.Trim() + "|" + Polje<DataGridView>(f, "dgv").Rows.Count + "|" + Polje<ComboBox>(f, "comboBoxKategorijaNamjene").Enabled; });
+        Assert.Equal("Prva grupa|1|True", grupa);
 
         Odgovori<GrupaNaloga>(g => Kontrola<Button>(g, "btnPromjenaBaze").PerformClick());
         Assert.Equal(DialogResult.Retry, Ui(() => new GrupaNaloga(true).ShowDialog()));
@@ -57,12 +57,17 @@ public class GrupeIPostavkeTest
     public void PostavkeVirmanaMapeIspisIIbanPlatitelja()
     {
         var f = Pokreni("postavkev");
+        string odbijeno = null;
         Odgovori<PostavkeVirmani>(p =>
         {
             Kontrola<TextBox>(p, "mtbMapaDatoteka").Text = "/tmp/sepa";
             Kontrola<TextBox>(p, "mtbMapaDonosa").Text = "/tmp/ufe";
-            Kontrola<TextBox>(p, "mtbPocetakIspisa").Text = "2,5";
-            Kontrola<TextBox>(p, "mtbRazmakIspisa").Text = "3";
+            // ispis čita 12.5 kao 125 (de-DE): odbija se; negativni pomak se prima
+            Kontrola<TextBox>(p, "mtbPocetakIspisa").Text = "12.5";
+            Kontrola<TextBox>(p, "mtbRazmakIspisa").Text = "2,5";
+            Kontrola<Button>(p, "btnSpremi").PerformClick();
+            odbijeno = Kontrola<Label>(p, "lblGreska").Text + PostavkeVirmani.vratiPostavku("mapadatoteka");
+            Kontrola<TextBox>(p, "mtbPocetakIspisa").Text = "-4";
             Kontrola<Button>(p, "btnSpremi").PerformClick();
             Kontrola<Button>(p, "btnNoviIban").PerformClick();
             Kontrola<TextBox>(p, "mtbOpis").Text = "Zaba";
@@ -73,7 +78,8 @@ public class GrupeIPostavkeTest
         });
         Ui(() => Polje<ToolStripMenuItem>(f, "postavkeVirmanaToolStripMenuItem").PerformClick());
 
-        Assert.Equal("/tmp/sepa|/tmp/ufe|2,5|3", string.Join("|", new[] { "mapadatoteka", "mapadonosa", "pocetakispisa", "razmakispisa" }.Select(PostavkeVirmani.vratiPostavku)));
+        Assert.Equal("Početak i razmak ispisa moraju biti brojevi!", odbijeno);
+        Assert.Equal("/tmp/sepa|/tmp/ufe|-4|2,5", string.Join("|", new[] { "mapadatoteka", "mapadonosa", "pocetakispisa", "razmakispisa" }.Select(PostavkeVirmani.vratiPostavku)));
         Assert.Equal("ZABAHR2X", Sql("SELECT bic FROM postavkev.ibanplatitelja WHERE iban='HR1723600001101234565'"));
         OtvoriGrupu(f, Grupa(f));
         Assert.Contains("HR1723600001101234565 Zaba", Ui(() => ((DataTable)Polje<ComboBox>(f, "comboBoxIbanPlatitelja").DataSource).Rows.Cast<DataRow>().Select(r => r["naziv"].ToString())));

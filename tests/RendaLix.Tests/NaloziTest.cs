@@ -45,13 +45,13 @@ public class NaloziTest
     }
 
     [Theory]
-    [InlineData("HR1310010051863000160", "HR01", "1236", "IBAN primatelja")]
-    [InlineData("HR1210010051863000160", "HR01", "1235", "Poziv na broj primatelja")]
-    [InlineData("HR1210010051863000160", "HR0", "1236", "Poziv na broj primatelja")]
-    public void PogresanNalogPokazujePorukuINeSpremaSe(string iban, string model, string pnb, string poruka)
+    [InlineData("HR1310010051863000160", "HR01", "1236", "IBAN primatelja", "btnSpremiKaoNovi")]
+    [InlineData("HR1210010051863000160", "HR01", "1235", "Poziv na broj primatelja", "btnSpremi")]
+    [InlineData("HR1210010051863000160", "HR0", "1236", "Poziv na broj primatelja", "btnSpremi")]
+    public void PogresanNalogPokazujePorukuINeSpremaSe(string iban, string model, string pnb, string poruka, string gumb)
     {
         var f = Pokreni("pogresni");
-        string greska = Ui(() => { UpisiNalog(f, "Drugi d.o.o.", "10,00", iban, model, pnb); Klik(f, "btnSpremi"); return Polje<Label>(f, "lblGreska").Text; });
+        string greska = Ui(() => { UpisiNalog(f, "Drugi d.o.o.", "10,00", iban, model, pnb); Klik(f, gumb); return Polje<Label>(f, "lblGreska").Text; });
         Assert.Contains(poruka, greska);
         Assert.Equal(0L, Broj("pogresni"));
         Ui(() => f.Close());
@@ -61,13 +61,15 @@ public class NaloziTest
     public void IbanPlateljaGrupeIRucniUnosPlatitelja()
     {
         var f = Pokreni("platitelj");
-        int iban = Convert.ToInt32(Sql("INSERT INTO platitelj.ibanplatitelja (opis, iban, bic) VALUES ('Glavni', 'HR1723600001101234565', 'ZABAHR2X') RETURNING ibanplatiteljaid"));
+        int prvi = Convert.ToInt32(Sql("INSERT INTO platitelj.ibanplatitelja (opis, iban, bic) VALUES ('A banka', 'HR1723600001101234565', 'ZABAHR2X') RETURNING ibanplatiteljaid"));
+        int iban = Convert.ToInt32(Sql("INSERT INTO platitelj.ibanplatitelja (opis, iban, bic) VALUES ('B banka', 'HR1210010051863000160', 'HNBAHR2X') RETURNING ibanplatiteljaid"));
         int g = Grupa(f);
+        // nova grupa dobiva prvi IBAN s popisa, izabrani drugi ostaje na grupi i kod ponovnog otvaranja
         OtvoriGrupu(f, g);
+        Assert.Equal(prvi, Ui(() => Polje<ComboBox>(f, "comboBoxIbanPlatitelja").SelectedValue));
         Ui(() => Polje<ComboBox>(f, "comboBoxIbanPlatitelja").SelectedValue = iban);
-        Assert.Equal(iban, Sql("SELECT ibanplatiteljaid FROM platitelj.grupanaloga WHERE grupanalogaid=" + g));
         OtvoriGrupu(f, g);
-        Assert.Equal(iban, Ui(() => Polje<ComboBox>(f, "comboBoxIbanPlatitelja").SelectedValue));
+        Assert.Equal(iban + "|" + iban, Ui(() => Polje<ComboBox>(f, "comboBoxIbanPlatitelja").SelectedValue) + "|" + Sql("SELECT ibanplatiteljaid FROM platitelj.grupanaloga WHERE grupanalogaid=" + g));
 
         string greska = Ui(() =>
         {

@@ -328,7 +328,10 @@ namespace RendaLix
         public void postaviFormu()
         {
             punidgv();
+            int ibanGrupe = (int)Baze.npgsqlScalar("select ibanplatiteljaid FROM " + Baze.imeshemeVIRMANI + ".grupanaloga WHERE grupanalogaid=" + grupanalogaid.ToString(), Postavke.UcitajConnectionString(Baze.imebazeVIRMANI));
             puniComboIbanPlatitelja();
+            //punjenje popisa sprema prvi IBAN na grupu: vrati IBAN grupe
+            if (ibanGrupe > 0) comboBoxIbanPlatitelja.SelectedValue = ibanGrupe;
 
             comboBoxIbanPlatitelja.SelectedValue =
                 (int)Baze.npgsqlScalar("select ibanplatiteljaid FROM " + Baze.imeshemeVIRMANI +
@@ -338,10 +341,7 @@ namespace RendaLix
 
             nmtbBroj.Focus();
             grupa = new GrupaNaloga.grupaNaloga_struct(grupanalogaid);
-            if (grupa.batchbooking)
-            {
-                comboBoxKategorijaNamjene.Enabled = false;
-            }
+            comboBoxKategorijaNamjene.Enabled = !grupa.batchbooking;
 
         }
 
@@ -429,7 +429,7 @@ namespace RendaLix
             spremi(baza);
             novi = false;
             punidgv();
-            dgv.CurrentCell = dgv.Rows[dgv.Rows.Count - 1].Cells[0];
+            if (dgv.Rows.Count > 0) dgv.CurrentCell = dgv.Rows[dgv.Rows.Count - 1].Cells[0];
             nmtbBroj.Focus();
             nmtbBroj.SelectAll();
         }
