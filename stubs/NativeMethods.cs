@@ -3,8 +3,8 @@
 // TrueType files under that folder: a family is found by its file name ("DejaVu Sans" ->
 // DejaVuSans.ttf, DejaVuSans-Bold.ttf, ...), and its faces are embedded in the PDF.
 using System;
+using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using PdfSharp.Fonts;
 
 namespace PdfSharp.Internal
@@ -15,7 +15,11 @@ namespace PdfSharp.Internal
 
         public static string FontDirectory
         {
-            get { return resolver?.Mapa; }
+            get
+            {
+                if (resolver == null) return null;
+                return resolver.Mapa;
+            }
             set
             {
                 if (resolver == null)
@@ -31,28 +35,44 @@ namespace PdfSharp.Internal
         {
             public string Mapa;
 
-            string[] datoteke() => Directory.Exists(Mapa)
-                ? Directory.GetFiles(Mapa, "*.*", SearchOption.AllDirectories).Where(f => f.EndsWith(".ttf", StringComparison.OrdinalIgnoreCase)).ToArray()
-                : new string[0];
+            // TrueType datoteke mape po imenu bez nastavka (malim slovima)
+            Dictionary<string, string> datoteke()
+            {
+                var lica = new Dictionary<string, string>();
+                if (Directory.Exists(Mapa))
+                    foreach (string f in Directory.GetFiles(Mapa, "*.*", SearchOption.AllDirectories))
+                        if (f.EndsWith(".ttf", StringComparison.OrdinalIgnoreCase)) lica[Path.GetFileNameWithoutExtension(f).ToLowerInvariant()] = f;
+                return lica;
+            }
+
+            // datoteka prvog lica obitelji ime + nastavak koje postoji
+            static string nadji(Dictionary<string, string> lica, string ime, params string[] nastavci)
+            {
+                foreach (string n in nastavci)
+                    if (lica.ContainsKey(ime + n)) return lica[ime + n];
+                return null;
+            }
 
             public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic)
             {
-                var ime = familyName.Replace(" ", "").ToLowerInvariant();
-                var lica = datoteke().ToDictionary(f => Path.GetFileNameWithoutExtension(f).ToLowerInvariant(), f => f, (StringComparer)StringComparer.Ordinal);
-                string nadji(params string[] nastavci) => nastavci.Select(n => ime + n).FirstOrDefault(lica.ContainsKey);
+                string ime = familyName.Replace(" ", "").ToLowerInvariant();
+                var lica = datoteke();
 
                 string lice = null;
-                if (bold && italic) lice = nadji("-bolditalic", "-boldoblique");
-                else if (bold) lice = nadji("-bold");
-                else if (italic) lice = nadji("-italic", "-oblique");
-                if (lice != null) return new FontResolverInfo(lica[lice]);
+                if (bold && italic) lice = nadji(lica, ime, "-bolditalic", "-boldoblique");
+                else if (bold) lice = nadji(lica, ime, "-bold");
+                else if (italic) lice = nadji(lica, ime, "-italic", "-oblique");
+                if (lice != null) return new FontResolverInfo(lice);
 
-                lice = nadji("", "-regular", "-book", "-roman");
+                lice = nadji(lica, ime, "", "-regular", "-book", "-roman");
                 if (lice == null) return null;
-                return new FontResolverInfo(lica[lice], bold, italic);
+                return new FontResolverInfo(lice, bold, italic);
             }
 
-            public byte[] GetFont(string faceName) => File.ReadAllBytes(faceName);
+            public byte[] GetFont(string faceName)
+            {
+                return File.ReadAllBytes(faceName);
+            }
         }
     }
 }

@@ -11,8 +11,10 @@ namespace RendaLix
     {
         extension(XGraphics)
         {
-            public static XGraphics FromGraphics(Graphics graphics, XSize size) =>
-                XGraphics.CreateMeasureContext(size.IsEmpty ? new XSize(595, 842) : size, XGraphicsUnit.Point, XPageDirection.Downwards);
+            public static XGraphics FromGraphics(Graphics graphics, XSize size)
+            {
+                return XGraphics.CreateMeasureContext(size.IsEmpty ? new XSize(595, 842) : size, XGraphicsUnit.Point, XPageDirection.Downwards);
+            }
         }
     }
 }

@@ -8,7 +8,9 @@ namespace RendaLix
 {
     public static class XTextFormatterBrush
     {
-        public static void DrawString(this XTextFormatter tf, string text, XFont font, Brush brush, XRect rect) =>
+        public static void DrawString(this XTextFormatter tf, string text, XFont font, Brush brush, XRect rect)
+        {
             tf.DrawString(text, font, new XSolidBrush(XColor.FromArgb(((SolidBrush)brush).Color.ToArgb())), rect);
+        }
     }
 }

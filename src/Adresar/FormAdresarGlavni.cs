@@ -1,6 +1,6 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using Npgsql;
 using Uvijek;
@@ -123,11 +123,19 @@ namespace Adresar
             if (txtNaziv.Text.Trim() == "") { lblPoruka.Text = "Upišite naziv partnera!"; return; }
             string[] polja = { "naziv", "ulica", "broj_ulice", "mjesto", "drzava", "iban" };
             TextBox[] tb = { txtNaziv, txtUlica, txtBroj, txtMjesto, txtDrzava, txtIban };
-            var par = polja.Select((p, i) => new NpgsqlParameter("@" + p, p == "iban" || p == "drzava" ? tb[i].Text.Replace(" ", "").ToUpper() : tb[i].Text.Trim())).ToList();
+            var par = new List<NpgsqlParameter>();
+            var postavi = new List<string>();
+            for (int i = 0; i < polja.Length; i++)
+            {
+                string vrijednost = tb[i].Text.Trim();
+                if (polja[i] == "iban" || polja[i] == "drzava") vrijednost = tb[i].Text.Replace(" ", "").ToUpper();
+                par.Add(new NpgsqlParameter("@" + polja[i], vrijednost));
+                postavi.Add(polja[i] + "=@" + polja[i]);
+            }
             par.Add(new NpgsqlParameter("@partnerid", partnerid));
             string sql = partnerid == 0
                 ? "INSERT INTO public.partneri (" + string.Join(", ", polja) + ") VALUES (@" + string.Join(", @", polja) + ")"
-                : "UPDATE public.partneri SET " + string.Join(", ", polja.Select(p => p + "=@" + p)) + " WHERE partnerid=@partnerid";
+                : "UPDATE public.partneri SET " + string.Join(", ", postavi) + " WHERE partnerid=@partnerid";
             var id = Baze.npgsqlScalar(sql + " RETURNING partnerid", null, true, par.ToArray());
             if (id == null) return;
             punidgv((int)id);

@@ -48,7 +48,7 @@ namespace RendaLix
                 if (t.Rows.Count == 0) return;
                 DataRow r = t.Rows[0];
                 naziv = r["naziv"].ToString();
-                batchbooking = r["batchbooking"] is bool b && b;
+                batchbooking = r["batchbooking"] != DBNull.Value && (bool)r["batchbooking"];
                 kategorijanamjene = r["kategorijanamjene"].ToString();
                 sifranamjene = r["sifranamjene"].ToString();
                 modelprimatelja = r["modelprimatelja"].ToString();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Linq;
 using System.Windows.Forms;
 using Npgsql;
 
@@ -16,7 +15,10 @@ namespace Uvijek
 
         public static class BazaPodaci
         {
-            public static string imeshemeVIRMANI => Baze.imeshemeVIRMANI;
+            public static string imeshemeVIRMANI
+            {
+                get { return Baze.imeshemeVIRMANI; }
+            }
         }
 
         public static object npgsqlScalar(string sql, string connectionString, bool prikaziGresku = true, NpgsqlParameter[] parametri = null, bool praznoUmjestoNull = false)
@@ -142,27 +144,39 @@ namespace Uvijek
                 using (var r = cmd.ExecuteReader())
                     while (r.Read()) postojece.Add(r.GetString(0));
 
-                string sql;
+                string sql = "";
                 if (postojece.Count == 0)
-                    sql = "CREATE TABLE " + shema + "." + tablica + " (" + string.Join(", ", kolone.Select(definicija)) + ")";
+                {
+                    var definicije = new List<string>();
+                    foreach (Kolona k in kolone) definicije.Add(definicija(k));
+                    sql = "CREATE TABLE " + shema + "." + tablica + " (" + string.Join(", ", definicije) + ")";
+                }
                 else
-                    sql = string.Concat(kolone.Where(k => k.naknadno && !postojece.Contains(k.ime))
-                        .Select(k => "ALTER TABLE " + shema + "." + tablica + " ADD COLUMN " + definicija(k) + ";"));
+                {
+                    foreach (Kolona k in kolone)
+                        if (k.naknadno && !postojece.Contains(k.ime)) sql += "ALTER TABLE " + shema + "." + tablica + " ADD COLUMN " + definicija(k) + ";";
+                }
                 if (sql != "") new NpgsqlCommand(sql, conn).ExecuteNonQuery();
             }
         }
 
-        IEnumerable<Kolona> upisive => kolone.Where(k => k.tip != "serial");
+        // kolone koje se upisuju (bez serial), svaka u obliku string.Format(oblik, ime)
+        string upisive(string oblik)
+        {
+            var popis = new List<string>();
+            foreach (Kolona k in kolone)
+                if (k.tip != "serial") popis.Add(string.Format(oblik, k.ime));
+            return string.Join(", ", popis);
+        }
 
         public string kreirajCmdInsert()
         {
-            return "INSERT INTO " + shema + "." + tablica + " (" + string.Join(", ", upisive.Select(k => k.ime)) +
-                   ") VALUES (" + string.Join(", ", upisive.Select(k => "@" + k.ime)) + ")";
+            return "INSERT INTO " + shema + "." + tablica + " (" + upisive("{0}") + ") VALUES (" + upisive("@{0}") + ")";
         }
 
         public string kreirajCmdUpdate(string uvjet)
         {
-            return "UPDATE " + shema + "." + tablica + " SET " + string.Join(", ", upisive.Select(k => k.ime + "=@" + k.ime)) + " WHERE " + uvjet;
+            return "UPDATE " + shema + "." + tablica + " SET " + upisive("{0}=@{0}") + " WHERE " + uvjet;
         }
     }
 }

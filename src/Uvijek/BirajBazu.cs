@@ -28,14 +28,15 @@ namespace Uvijek
             comboBaza.DataSource = Baze.VratiTablicu("SELECT datname AS ime, COALESCE(shobj_description(oid,'pg_database'),'') AS opis, " +
                 "datname || COALESCE(' - ' || shobj_description(oid,'pg_database'),'') AS prikaz FROM pg_database " +
                 "WHERE NOT datistemplate AND datname <> 'postgres' ORDER BY 1", Postavke.UcitajConnectionString("postgres", server, sifra));
-            comboBaza.SelectedIndexChanged += comboBaza_SelectedIndexChanged;
+            comboBaza.SelectedIndexChanged += new EventHandler(comboBaza_SelectedIndexChanged);
             comboBaza_SelectedIndexChanged(null, null);
         }
 
         // sheme izabrane baze
         private void comboBaza_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (!(comboBaza.SelectedValue is string ime)) return;
+            string ime = comboBaza.SelectedValue as string;
+            if (ime == null) return;
             tSheme = Baze.VratiTablicu("SELECT nspname AS ime, COALESCE(obj_description(oid,'pg_namespace'),'') AS opis FROM pg_namespace " +
                 "WHERE nspname !~ '^pg_' AND nspname <> 'information_schema' ORDER BY 1", Postavke.UcitajConnectionString(ime, server, sifra));
             comboShema.DisplayMember = "ime";
@@ -45,7 +46,8 @@ namespace Uvijek
         private void btnOK_Click(object sender, EventArgs e)
         {
             string shema = comboShema.Text.Trim().ToLower();
-            if (!(comboBaza.SelectedValue is string ime) || shema == "")
+            string ime = comboBaza.SelectedValue as string;
+            if (ime == null || shema == "")
             {
                 MessageBox.Show("Izaberite bazu i upišite ili izaberite shemu!");
                 return;
@@ -69,42 +71,56 @@ namespace Uvijek
             this.btnOK = new Button();
             this.btnOdustani = new Button();
             this.SuspendLayout();
+            // 
             // lblBaza
+            // 
             this.lblBaza.AutoSize = true;
             this.lblBaza.Location = new Point(12, 15);
             this.lblBaza.Name = "lblBaza";
             this.lblBaza.Text = "Baza podataka:";
+            // 
             // comboBaza
+            // 
             this.comboBaza.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBaza.Location = new Point(120, 12);
             this.comboBaza.Name = "comboBaza";
             this.comboBaza.Size = new Size(300, 21);
             this.comboBaza.TabIndex = 0;
+            // 
             // lblShema
+            // 
             this.lblShema.AutoSize = true;
             this.lblShema.Location = new Point(12, 48);
             this.lblShema.Name = "lblShema";
             this.lblShema.Text = "Shema:";
+            // 
             // comboShema
+            // 
             this.comboShema.Location = new Point(120, 45);
             this.comboShema.Name = "comboShema";
             this.comboShema.Size = new Size(300, 21);
             this.comboShema.TabIndex = 1;
+            // 
             // btnOK
+            // 
             this.btnOK.Location = new Point(234, 85);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new Size(90, 30);
             this.btnOK.TabIndex = 2;
             this.btnOK.Text = "&U redu";
             this.btnOK.Click += new EventHandler(this.btnOK_Click);
+            // 
             // btnOdustani
+            // 
             this.btnOdustani.DialogResult = DialogResult.Cancel;
             this.btnOdustani.Location = new Point(330, 85);
             this.btnOdustani.Name = "btnOdustani";
             this.btnOdustani.Size = new Size(90, 30);
             this.btnOdustani.TabIndex = 3;
             this.btnOdustani.Text = "&Odustani";
+            // 
             // BirajBazu
+            // 
             this.AcceptButton = this.btnOK;
             this.CancelButton = this.btnOdustani;
             this.ClientSize = new Size(434, 127);

@@ -66,7 +66,12 @@ namespace Uvijek
         // upisani datum; DateTime.MinValue kad datum nije upisan
         public DateTime Date
         {
-            get { return DateTime.TryParseExact(Text, "dd.MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime d) ? d : DateTime.MinValue; }
+            get
+            {
+                DateTime d;
+                if (DateTime.TryParseExact(Text, "dd.MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d;
+                return DateTime.MinValue;
+            }
             set { Text = value == DateTime.MinValue ? "" : value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture); }
         }
 
@@ -74,7 +79,12 @@ namespace Uvijek
         public override string Text
         {
             get { return base.Text; }
-            set { base.Text = DateTime.TryParse(value, out DateTime d) ? d.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture) : value; }
+            set
+            {
+                DateTime d;
+                if (DateTime.TryParse(value, out d)) base.Text = d.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture);
+                else base.Text = value;
+            }
         }
     }
 }

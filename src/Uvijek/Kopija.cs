@@ -21,7 +21,7 @@ namespace Uvijek
             InitializeComponent();
             lblMapa.Text = "Mapa kopija: " + mapa;
             Text = "Rezervna kopija baze " + Baze.IMEBAZE;
-            if (odmah) Shown += btnKopija_Click;
+            if (odmah) Shown += new EventHandler(btnKopija_Click);
         }
 
         private void btnKopija_Click(object sender, EventArgs e)
@@ -31,8 +31,10 @@ namespace Uvijek
             {
                 Directory.CreateDirectory(mapa);
                 string dat = mapa + Baze.IMEBAZE + "_" + DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".backup";
-                var psi = new ProcessStartInfo("pg_dump", "-h " + Baze.SERVER + " -U postgres -Fc -f \"" + dat + "\" \"" + Baze.IMEBAZE + "\"")
-                    { UseShellExecute = false, RedirectStandardError = true, CreateNoWindow = true };
+                var psi = new ProcessStartInfo("pg_dump", "-h " + Baze.SERVER + " -U postgres -Fc -f \"" + dat + "\" \"" + Baze.IMEBAZE + "\"");
+                psi.UseShellExecute = false;
+                psi.RedirectStandardError = true;
+                psi.CreateNoWindow = true;
                 psi.EnvironmentVariables["PGPASSWORD"] = Baze.SIFRA;
                 using (var p = Process.Start(psi))
                 {
@@ -55,18 +57,24 @@ namespace Uvijek
             this.btnKopija = new Button();
             this.txtRezultat = new TextBox();
             this.SuspendLayout();
+            // 
             // lblMapa
+            // 
             this.lblMapa.AutoSize = true;
             this.lblMapa.Location = new Point(12, 15);
             this.lblMapa.Name = "lblMapa";
+            // 
             // btnKopija
+            // 
             this.btnKopija.Location = new Point(12, 40);
             this.btnKopija.Name = "btnKopija";
             this.btnKopija.Size = new Size(160, 30);
             this.btnKopija.TabIndex = 0;
             this.btnKopija.Text = "&Kreiraj kopiju";
             this.btnKopija.Click += new EventHandler(this.btnKopija_Click);
+            // 
             // txtRezultat
+            // 
             this.txtRezultat.Location = new Point(12, 80);
             this.txtRezultat.Multiline = true;
             this.txtRezultat.Name = "txtRezultat";
@@ -74,7 +82,9 @@ namespace Uvijek
             this.txtRezultat.ScrollBars = ScrollBars.Vertical;
             this.txtRezultat.Size = new Size(460, 100);
             this.txtRezultat.TabIndex = 1;
+            // 
             // Kopija
+            // 
             this.ClientSize = new Size(484, 192);
             this.Controls.Add(this.lblMapa);
             this.Controls.Add(this.btnKopija);

@@ -8,19 +8,38 @@ namespace Uvijek
 {
     public class Postavke : Form
     {
+        private Label lblserver;
+        private TextBox tbserver;
+        private Label lblpassword;
+        private TextBox tbpassword;
+        private Label lblbazavirmani;
+        private TextBox tbbazavirmani;
+        private Label lblshemavirmani;
+        private TextBox tbshemavirmani;
+        private Label lblnaziv;
+        private TextBox tbnaziv;
+        private Label lblulica;
+        private TextBox tbulica;
+        private Label lblkucnibroj;
+        private TextBox tbkucnibroj;
+        private Label lblopcina;
+        private TextBox tbopcina;
+        private Label lblfontzaracun;
+        private TextBox tbfontzaracun;
         private Button btnSpremi;
         private TextBox[] tb;
 
-        // postavke koje program čita: sekcija, ključ, natpis; kontrole se zovu "tb" + ključ
+        // postavke koje program čita: sekcija i ključ, redom kontrola u tb
         static readonly string[,] polja = {
-            { "ConnectionString", "server", "Server" }, { "ConnectionString", "password", "Lozinka" },
-            { "ConnectionString", "bazavirmani", "Baza virmana" }, { "ConnectionString", "shemavirmani", "Shema virmana" },
-            { "Opci", "naziv", "Naziv" }, { "Opci", "ulica", "Ulica" }, { "Opci", "kucnibroj", "Kućni broj" },
-            { "Opci", "opcina", "Općina" }, { "Opci", "fontzaracun", "Font za ispis" } };
+            { "ConnectionString", "server" }, { "ConnectionString", "password" },
+            { "ConnectionString", "bazavirmani" }, { "ConnectionString", "shemavirmani" },
+            { "Opci", "naziv" }, { "Opci", "ulica" }, { "Opci", "kucnibroj" },
+            { "Opci", "opcina" }, { "Opci", "fontzaracun" } };
 
         public Postavke()
         {
             InitializeComponent();
+            tb = new TextBox[] { tbserver, tbpassword, tbbazavirmani, tbshemavirmani, tbnaziv, tbulica, tbkucnibroj, tbopcina, tbfontzaracun };
             for (int i = 0; i < tb.Length; i++) tb[i].Text = vratiPostavku(polja[i, 0], polja[i, 1]);
         }
 
@@ -53,9 +72,13 @@ namespace Uvijek
         public static string vratiPostavku(string sekcija, string kljuc, string zadano = null, string imebaze = null)
         {
             string dat = datoteka(sekcija, imebaze);
-            string vrijednost = null;
-            if (File.Exists(dat)) vrijednost = XDocument.Load(dat).Root?.Element(sekcija)?.Element(kljuc)?.Value;
-            return vrijednost ?? zadano ?? "";
+            if (File.Exists(dat))
+            {
+                XElement s = XDocument.Load(dat).Root.Element(sekcija);
+                if (s != null && s.Element(kljuc) != null) return s.Element(kljuc).Value;
+            }
+            if (zadano == null) return "";
+            return zadano;
         }
 
         public static void spremiPostavku(string sekcija, string kljuc, string vrijednost, string imebaze = null)
@@ -78,27 +101,188 @@ namespace Uvijek
 
         private void InitializeComponent()
         {
-            this.tb = new TextBox[polja.GetLength(0)];
+            this.lblserver = new Label();
+            this.tbserver = new TextBox();
+            this.lblpassword = new Label();
+            this.tbpassword = new TextBox();
+            this.lblbazavirmani = new Label();
+            this.tbbazavirmani = new TextBox();
+            this.lblshemavirmani = new Label();
+            this.tbshemavirmani = new TextBox();
+            this.lblnaziv = new Label();
+            this.tbnaziv = new TextBox();
+            this.lblulica = new Label();
+            this.tbulica = new TextBox();
+            this.lblkucnibroj = new Label();
+            this.tbkucnibroj = new TextBox();
+            this.lblopcina = new Label();
+            this.tbopcina = new TextBox();
+            this.lblfontzaracun = new Label();
+            this.tbfontzaracun = new TextBox();
             this.btnSpremi = new Button();
             this.SuspendLayout();
-            for (int i = 0; i < tb.Length; i++)
-            {
-                this.Controls.Add(new Label { AutoSize = true, Location = new Point(12, 15 + i * 28), Name = "lbl" + polja[i, 1], Text = polja[i, 2] + ":" });
-                this.Controls.Add(this.tb[i] = new TextBox { Location = new Point(120, 12 + i * 28), Name = "tb" + polja[i, 1], Size = new Size(300, 20), TabIndex = i });
-            }
+            // 
+            // lblserver
+            // 
+            this.lblserver.AutoSize = true;
+            this.lblserver.Location = new Point(12, 15);
+            this.lblserver.Name = "lblserver";
+            this.lblserver.Text = "Server:";
+            // 
+            // tbserver
+            // 
+            this.tbserver.Location = new Point(120, 12);
+            this.tbserver.Name = "tbserver";
+            this.tbserver.Size = new Size(300, 20);
+            this.tbserver.TabIndex = 0;
+            // 
+            // lblpassword
+            // 
+            this.lblpassword.AutoSize = true;
+            this.lblpassword.Location = new Point(12, 43);
+            this.lblpassword.Name = "lblpassword";
+            this.lblpassword.Text = "Lozinka:";
+            // 
+            // tbpassword
+            // 
+            this.tbpassword.Location = new Point(120, 40);
+            this.tbpassword.Name = "tbpassword";
+            this.tbpassword.Size = new Size(300, 20);
+            this.tbpassword.TabIndex = 1;
+            // 
+            // lblbazavirmani
+            // 
+            this.lblbazavirmani.AutoSize = true;
+            this.lblbazavirmani.Location = new Point(12, 71);
+            this.lblbazavirmani.Name = "lblbazavirmani";
+            this.lblbazavirmani.Text = "Baza virmana:";
+            // 
+            // tbbazavirmani
+            // 
+            this.tbbazavirmani.Location = new Point(120, 68);
+            this.tbbazavirmani.Name = "tbbazavirmani";
+            this.tbbazavirmani.Size = new Size(300, 20);
+            this.tbbazavirmani.TabIndex = 2;
+            // 
+            // lblshemavirmani
+            // 
+            this.lblshemavirmani.AutoSize = true;
+            this.lblshemavirmani.Location = new Point(12, 99);
+            this.lblshemavirmani.Name = "lblshemavirmani";
+            this.lblshemavirmani.Text = "Shema virmana:";
+            // 
+            // tbshemavirmani
+            // 
+            this.tbshemavirmani.Location = new Point(120, 96);
+            this.tbshemavirmani.Name = "tbshemavirmani";
+            this.tbshemavirmani.Size = new Size(300, 20);
+            this.tbshemavirmani.TabIndex = 3;
+            // 
+            // lblnaziv
+            // 
+            this.lblnaziv.AutoSize = true;
+            this.lblnaziv.Location = new Point(12, 127);
+            this.lblnaziv.Name = "lblnaziv";
+            this.lblnaziv.Text = "Naziv:";
+            // 
+            // tbnaziv
+            // 
+            this.tbnaziv.Location = new Point(120, 124);
+            this.tbnaziv.Name = "tbnaziv";
+            this.tbnaziv.Size = new Size(300, 20);
+            this.tbnaziv.TabIndex = 4;
+            // 
+            // lblulica
+            // 
+            this.lblulica.AutoSize = true;
+            this.lblulica.Location = new Point(12, 155);
+            this.lblulica.Name = "lblulica";
+            this.lblulica.Text = "Ulica:";
+            // 
+            // tbulica
+            // 
+            this.tbulica.Location = new Point(120, 152);
+            this.tbulica.Name = "tbulica";
+            this.tbulica.Size = new Size(300, 20);
+            this.tbulica.TabIndex = 5;
+            // 
+            // lblkucnibroj
+            // 
+            this.lblkucnibroj.AutoSize = true;
+            this.lblkucnibroj.Location = new Point(12, 183);
+            this.lblkucnibroj.Name = "lblkucnibroj";
+            this.lblkucnibroj.Text = "Kućni broj:";
+            // 
+            // tbkucnibroj
+            // 
+            this.tbkucnibroj.Location = new Point(120, 180);
+            this.tbkucnibroj.Name = "tbkucnibroj";
+            this.tbkucnibroj.Size = new Size(300, 20);
+            this.tbkucnibroj.TabIndex = 6;
+            // 
+            // lblopcina
+            // 
+            this.lblopcina.AutoSize = true;
+            this.lblopcina.Location = new Point(12, 211);
+            this.lblopcina.Name = "lblopcina";
+            this.lblopcina.Text = "Općina:";
+            // 
+            // tbopcina
+            // 
+            this.tbopcina.Location = new Point(120, 208);
+            this.tbopcina.Name = "tbopcina";
+            this.tbopcina.Size = new Size(300, 20);
+            this.tbopcina.TabIndex = 7;
+            // 
+            // lblfontzaracun
+            // 
+            this.lblfontzaracun.AutoSize = true;
+            this.lblfontzaracun.Location = new Point(12, 239);
+            this.lblfontzaracun.Name = "lblfontzaracun";
+            this.lblfontzaracun.Text = "Font za ispis:";
+            // 
+            // tbfontzaracun
+            // 
+            this.tbfontzaracun.Location = new Point(120, 236);
+            this.tbfontzaracun.Name = "tbfontzaracun";
+            this.tbfontzaracun.Size = new Size(300, 20);
+            this.tbfontzaracun.TabIndex = 8;
+            // 
             // btnSpremi
-            this.btnSpremi.Location = new Point(330, 20 + tb.Length * 28);
+            // 
+            this.btnSpremi.Location = new Point(330, 272);
             this.btnSpremi.Name = "btnSpremi";
             this.btnSpremi.Size = new Size(90, 30);
-            this.btnSpremi.TabIndex = tb.Length;
+            this.btnSpremi.TabIndex = 9;
             this.btnSpremi.Text = "&Spremi";
             this.btnSpremi.Click += new EventHandler(this.btnSpremi_Click);
+            // 
             // Postavke
+            // 
             this.AcceptButton = this.btnSpremi;
-            this.ClientSize = new Size(434, 62 + tb.Length * 28);
+            this.ClientSize = new Size(434, 314);
+            this.Controls.Add(this.lblserver);
+            this.Controls.Add(this.tbserver);
+            this.Controls.Add(this.lblpassword);
+            this.Controls.Add(this.tbpassword);
+            this.Controls.Add(this.lblbazavirmani);
+            this.Controls.Add(this.tbbazavirmani);
+            this.Controls.Add(this.lblshemavirmani);
+            this.Controls.Add(this.tbshemavirmani);
+            this.Controls.Add(this.lblnaziv);
+            this.Controls.Add(this.tbnaziv);
+            this.Controls.Add(this.lblulica);
+            this.Controls.Add(this.tbulica);
+            this.Controls.Add(this.lblkucnibroj);
+            this.Controls.Add(this.tbkucnibroj);
+            this.Controls.Add(this.lblopcina);
+            this.Controls.Add(this.tbopcina);
+            this.Controls.Add(this.lblfontzaracun);
+            this.Controls.Add(this.tbfontzaracun);
             this.Controls.Add(this.btnSpremi);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
-            this.MaximizeBox = this.MinimizeBox = false;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
             this.Name = "Postavke";
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "Opće postavke";

@@ -1,8 +1,8 @@
 using System;
 using System.Data;
 using System.Globalization;
+using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -33,11 +33,17 @@ namespace Uvijek
             catch (DecoderFallbackException) { tekst = Encoding.GetEncoding(1250).GetString(ms.ToArray()); }
 
             var tablica = new DataTable();
-            var redovi = tekst.TrimStart('\uFEFF').Split('\n').Select(r => r.TrimEnd('\r')).Where(r => r.Trim() != "").ToList();
+            var redovi = new List<string>();
+            foreach (string r in tekst.TrimStart('\uFEFF').Split('\n'))
+                if (r.Trim() != "") redovi.Add(r.TrimEnd('\r'));
             if (redovi.Count == 0) return tablica;
-            foreach (var k in polja(redovi[0])) tablica.Columns.Add(k.Trim());
-            foreach (var r in redovi.Skip(1))
-                tablica.Rows.Add(polja(r).Take(tablica.Columns.Count).ToArray());
+            foreach (string k in polja(redovi[0])) tablica.Columns.Add(k.Trim());
+            for (int i = 1; i < redovi.Count; i++)
+            {
+                string[] p = polja(redovi[i]);
+                if (p.Length > tablica.Columns.Count) Array.Resize(ref p, tablica.Columns.Count);
+                tablica.Rows.Add(p);
+            }
             return tablica;
         }
 
@@ -49,9 +55,14 @@ namespace Uvijek
         // polja jednog reda; polje pod navodnicima smije sadržavati ';'
         private static string[] polja(string red)
         {
-            return Regex.Matches(red, "(?<=^|;)(\"(?:[^\"]|\"\")*\"|[^;]*)").Cast<Match>()
-                .Select(m => m.Value.Length > 1 && m.Value.StartsWith("\"") && m.Value.EndsWith("\"") ? m.Value.Substring(1, m.Value.Length - 2).Replace("\"\"", "\"") : m.Value)
-                .ToArray();
+            var p = new List<string>();
+            foreach (Match m in Regex.Matches(red, "(?<=^|;)(\"(?:[^\"]|\"\")*\"|[^;]*)"))
+            {
+                string v = m.Value;
+                if (v.Length > 1 && v.StartsWith("\"") && v.EndsWith("\"")) v = v.Substring(1, v.Length - 2).Replace("\"\"", "\"");
+                p.Add(v);
+            }
+            return p.ToArray();
         }
 
         // broj zapisan u kulturi (1.234,56) ili s decimalnom točkom (1234.56 iz ufa.csv); prazno je 0
@@ -64,7 +75,8 @@ namespace Uvijek
                 s[i].ToString() == CultureInfo.CurrentCulture.NumberFormat.NumberGroupSeparator && s.Length - i == 4)))
                 i = -1;
             string cijeli = Regex.Replace(i < 0 ? s : s.Substring(0, i), "[.,]", "");
-            decimal.TryParse(i < 0 ? cijeli : cijeli + "." + s.Substring(i + 1), NumberStyles.Number, CultureInfo.InvariantCulture, out decimal broj);
+            decimal broj;
+            decimal.TryParse(i < 0 ? cijeli : cijeli + "." + s.Substring(i + 1), NumberStyles.Number, CultureInfo.InvariantCulture, out broj);
             return broj;
         }
 

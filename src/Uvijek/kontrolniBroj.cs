@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace Uvijek
@@ -23,8 +22,8 @@ namespace Uvijek
         {
             var z = znamenke(broj, 2);
             if (z == null) return false;
-            int ost = zbroj(z, 1, i => i + 2) % 11;
-            return z.Last() == (ost <= 1 ? 0 : 11 - ost);
+            int ost = zbroj(z, 1, 2, 0) % 11;
+            return z[z.Length - 1] == (ost <= 1 ? 0 : 11 - ost);
         }
 
         // JMBG: ponderi 2..7 zdesna (7,6,5,4,3,2,7,6,5,4,3,2 za 12 znamenaka); ostatak 0 daje 0, ostatak 1 je neispravan broj
@@ -32,8 +31,8 @@ namespace Uvijek
         {
             var z = znamenke(broj, 2);
             if (z == null) return false;
-            int ost = zbroj(z, 1, i => 2 + i % 6) % 11;
-            return ost != 1 && z.Last() == (ost == 0 ? 0 : 11 - ost);
+            int ost = zbroj(z, 1, 2, 7) % 11;
+            return ost != 1 && z[z.Length - 1] == (ost == 0 ? 0 : 11 - ost);
         }
 
         // broj počinje s 3; ponderi 2..7 zdesna; ostatak 0 daje 5, ostatak 1 daje 0, inače 11 - ostatak
@@ -41,22 +40,22 @@ namespace Uvijek
         {
             var z = znamenke(broj, 2);
             if (z == null || z[0] != 3) return false;
-            int ost = zbroj(z, 1, i => 2 + i % 6) % 11;
-            return z.Last() == (ost == 0 ? 5 : ost == 1 ? 0 : 11 - ost);
+            int ost = zbroj(z, 1, 2, 7) % 11;
+            return z[z.Length - 1] == (ost == 0 ? 5 : ost == 1 ? 0 : 11 - ost);
         }
 
         // ponderi 1, 2, 1, 2, ... zdesna; kontrolna znamenka je ostatak dijeljenja zbroja s 10
         public static bool MOD10ZB(string broj)
         {
             var z = znamenke(broj, 2);
-            return z != null && z.Last() == zbroj(z, 1, i => 1 + i % 2) % 10;
+            return z != null && z[z.Length - 1] == zbroj(z, 1, 1, 2) % 10;
         }
 
         // Luhn: zdesna svaka druga znamenka (počevši od prve) udvostručena, zbroj znamenki umnožaka dopunjen do djeljivog s 10
         public static bool MODUL10(string broj)
         {
             var z = znamenke(broj, 2);
-            return z != null && z.Last() == luhn(z, 1);
+            return z != null && z[z.Length - 1] == luhn(z, 1);
         }
 
         // ISO 7064 MOD 11,10 (kao za OIB)
@@ -70,7 +69,7 @@ namespace Uvijek
                 t = (t + z[i]) % 10;
                 t = (t == 0 ? 10 : t) * 2 % 11;
             }
-            return z.Last() == (11 - t) % 10;
+            return z[z.Length - 1] == (11 - t) % 10;
         }
 
         // dvije kontrolne znamenke na kraju, obje iz osnovnog broja: Luhn (MODUL 10) pa MODUL 11 s ponderima 2..7
@@ -79,20 +78,33 @@ namespace Uvijek
         {
             var z = znamenke(broj, 3);
             if (z == null) return false;
-            int ost = zbroj(z, 2, i => 2 + i % 6) % 11;
-            return z[z.Length - 2] == luhn(z, 2) && ost != 0 && z.Last() == (ost == 1 ? 0 : 11 - ost);
+            int ost = zbroj(z, 2, 2, 7) % 11;
+            return z[z.Length - 2] == luhn(z, 2) && ost != 0 && z[z.Length - 1] == (ost == 1 ? 0 : 11 - ost);
         }
 
         private static int[] znamenke(string broj, int najmanje)
         {
-            return broj != null && broj.Length >= najmanje && broj.All(c => c >= '0' && c <= '9') ? broj.Select(c => c - '0').ToArray() : null;
+            if (broj == null || broj.Length < najmanje) return null;
+            var z = new int[broj.Length];
+            for (int i = 0; i < broj.Length; i++)
+            {
+                if (broj[i] < '0' || broj[i] > '9') return null;
+                z[i] = broj[i] - '0';
+            }
+            return z;
         }
 
-        // zbroj znamenki bez zadnjih 'bez' (kontrolnih), zdesna; ponder(0) je za znamenku ispred kontrolne
-        private static int zbroj(int[] z, int bez, Func<int, int> ponder)
+        // zbroj znamenki bez zadnjih 'bez' (kontrolnih), zdesna s ponderima prvi, prvi + 1, ... do zadnji pa opet od prvi
+        // (zadnji 0: ponderi rastu bez ponavljanja); prvi ponder je za znamenku ispred kontrolne
+        private static int zbroj(int[] z, int bez, int prvi, int zadnji)
         {
-            int s = 0;
-            for (int i = 0; i < z.Length - bez; i++) s += z[z.Length - bez - 1 - i] * ponder(i);
+            int s = 0, ponder = prvi;
+            for (int i = z.Length - bez - 1; i >= 0; i--)
+            {
+                s += z[i] * ponder;
+                ponder++;
+                if (zadnji > 0 && ponder > zadnji) ponder = prvi;
+            }
             return s;
         }
 

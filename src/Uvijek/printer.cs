@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Globalization;
-using System.Linq;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using RendaLix;
@@ -79,7 +78,8 @@ namespace Uvijek
 
         static void ispisiStranicu(printerOpcije po, double sirinaStranice, double visinaStranice)
         {
-            var redovi = po.stringZaPrintanje1.Concat(po.tekstposlije ?? new pisistring[0][]).ToArray();
+            var redovi = new List<pisistring[]>(po.stringZaPrintanje1);
+            if (po.tekstposlije != null) redovi.AddRange(po.tekstposlije);
             double x = po.lijevaMargina, sirina = sirinaStranice - 2 * po.lijevaMargina, y = po.gornjaMargina, lh = po.printFont.GetHeight();
             double dno = visinaStranice - po.gornjaMargina - 2 * lh;
 
@@ -93,7 +93,7 @@ namespace Uvijek
 
             //redovi dok stanu na stranicu (barem jedan)
             int naStranici = 0;
-            while (po.redniBroj < redovi.Length && (naStranici == 0 || y + red(po, redovi[po.redniBroj], x, y, sirina, false) <= dno))
+            while (po.redniBroj < redovi.Count && (naStranici == 0 || y + red(po, redovi[po.redniBroj], x, y, sirina, false) <= dno))
             {
                 y += red(po, redovi[po.redniBroj], x, y, sirina, true);
                 po.redniBroj++;
@@ -102,7 +102,7 @@ namespace Uvijek
 
             po.gfx.DrawString("Stranica " + po.brojStranice, po.printFont, XBrushes.Black, new XRect(x, dno + lh, sirina, lh), XStringFormats.TopRight);
             po.brojStranice++;
-            po.hasMorePages = po.redniBroj < redovi.Length;
+            po.hasMorePages = po.redniBroj < redovi.Count;
         }
 
         //crta (ili samo mjeri) jedan red stupaca, vraća njegovu visinu
@@ -166,33 +166,73 @@ namespace Uvijek
             var dt = new DataTable(tablica.TableName);
             foreach (DataColumn c in tablica.Columns) dt.Columns.Add(c.ColumnName, typeof(string));
             foreach (DataRow r in tablica.Rows)
-                dt.Rows.Add(r.ItemArray.Select(v => (object)(v is DateTime d ? d.ToShortDateString()
-                    : v is decimal || v is double || v is float ? ((IFormattable)v).ToString("N2", CultureInfo.CurrentCulture) : v.ToString())).ToArray());
+            {
+                var red = new object[r.ItemArray.Length];
+                for (int i = 0; i < red.Length; i++)
+                {
+                    object v = r[i];
+                    if (v is DateTime) red[i] = ((DateTime)v).ToShortDateString();
+                    else if (v is decimal || v is double || v is float) red[i] = ((IFormattable)v).ToString("N2", CultureInfo.CurrentCulture);
+                    else red[i] = v.ToString();
+                }
+                dt.Rows.Add(red);
+            }
             return dt;
         }
 
         //širine stupaca u postocima, prema najduljem tekstu stupca (najviše 40 znakova) uvećanom za razmak
         static float[] sirine(DataTable tablica, int razmak)
         {
-            var d = tablica.Columns.Cast<DataColumn>().Select(c => Math.Min(40, tablica.Rows.Cast<DataRow>().Select(r => r[c].ToString().Length)
-                .Concat(new[] { c.ColumnName.Length }).Max()) + razmak).ToArray();
-            return d.Select(z => 100f * z / d.Sum()).ToArray();
+            var d = new int[tablica.Columns.Count];
+            int ukupno = 0;
+            for (int i = 0; i < d.Length; i++)
+            {
+                d[i] = tablica.Columns[i].ColumnName.Length;
+                foreach (DataRow r in tablica.Rows) d[i] = Math.Max(d[i], r[i].ToString().Length);
+                d[i] = Math.Min(40, d[i]) + razmak;
+                ukupno += d[i];
+            }
+            var s = new float[d.Length];
+            for (int i = 0; i < d.Length; i++) s[i] = 100f * d[i] / ukupno;
+            return s;
+        }
+
+        //je li kolona u popisu (desno poravnatih, za zbrajanje)
+        static bool uPopisu(string[] popis, string ime)
+        {
+            return popis != null && Array.IndexOf(popis, ime) >= 0;
         }
 
         public static List<pisistring[]> kreirajStavkeZaIspis(DataTable tablica, List<pisistring[]> stranica, int razmak, int decimala, int praznihRedova, string[] desno, string[] zbrojiti)
         {
             var s = sirine(tablica, razmak);
-            var stupci = tablica.Columns.Cast<DataColumn>().ToArray();
-            bool udesno(string ime) => desno != null && desno.Contains(ime);
+            int n = tablica.Columns.Count;
             foreach (DataRow r in tablica.Rows)
-                stranica.Add(stupci.Select((c, i) => new pisistring(r[c].ToString(), s[i], udesno(c.ColumnName), false, false, 0, false, true, "")).ToArray());
+            {
+                var red = new pisistring[n];
+                for (int i = 0; i < n; i++)
+                    red[i] = new pisistring(r[i].ToString(), s[i], uPopisu(desno, tablica.Columns[i].ColumnName), false, false, 0, false, true, "");
+                stranica.Add(red);
+            }
 
             if (zbrojiti != null && zbrojiti.Length > 0)
             {
-                for (int i = 0; i < praznihRedova; i++) stranica.Add(new[] { new pisistring(" ", 100, false, false, false, 0, false, false, "") });
-                stranica.Add(stupci.Select((c, i) => new pisistring(zbrojiti.Contains(c.ColumnName)
-                    ? tablica.Rows.Cast<DataRow>().Sum(r => decimal.TryParse(r[c].ToString(), NumberStyles.Any, CultureInfo.CurrentCulture, out var b) ? b : 0).ToString("N" + decimala)
-                    : i == 0 ? "Ukupno:" : "", s[i], udesno(c.ColumnName), true, false, 0, false, false, "")).ToArray());
+                for (int i = 0; i < praznihRedova; i++) stranica.Add(new pisistring[] { new pisistring(" ", 100, false, false, false, 0, false, false, "") });
+                var zbroj = new pisistring[n];
+                for (int i = 0; i < n; i++)
+                {
+                    string ime = tablica.Columns[i].ColumnName;
+                    string tekst = i == 0 ? "Ukupno:" : "";
+                    if (uPopisu(zbrojiti, ime))
+                    {
+                        decimal suma = 0, b;
+                        foreach (DataRow r in tablica.Rows)
+                            if (decimal.TryParse(r[i].ToString(), NumberStyles.Any, CultureInfo.CurrentCulture, out b)) suma += b;
+                        tekst = suma.ToString("N" + decimala);
+                    }
+                    zbroj[i] = new pisistring(tekst, s[i], uPopisu(desno, ime), true, false, 0, false, false, "");
+                }
+                stranica.Add(zbroj);
             }
             return stranica;
         }
@@ -200,7 +240,10 @@ namespace Uvijek
         public static List<pisistring> kreirajZaglavljeIzvjestaja(DataTable tablica, string[] desno)
         {
             var s = sirine(tablica, 2);
-            return tablica.Columns.Cast<DataColumn>().Select((c, i) => new pisistring(c.ColumnName, s[i], desno != null && desno.Contains(c.ColumnName), true, false, 0, false, true, "")).ToList();
+            var zaglavlje = new List<pisistring>();
+            for (int i = 0; i < tablica.Columns.Count; i++)
+                zaglavlje.Add(new pisistring(tablica.Columns[i].ColumnName, s[i], uPopisu(desno, tablica.Columns[i].ColumnName), true, false, 0, false, true, ""));
+            return zaglavlje;
         }
     }
 }
