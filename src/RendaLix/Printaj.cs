@@ -292,6 +292,7 @@ namespace RendaLix
                 po.redniBroj++;
             }
 
+            if (!Uvijek.printer.PrintajPDF) po.gfx.Dispose();
             if (po.redniBroj < tablica.Rows.Count)
             {
                 hasMorePages = true;

@@ -72,7 +72,7 @@ namespace Uvijek
                 if (DateTime.TryParseExact(Text, "dd.MM.yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) return d;
                 return DateTime.MinValue;
             }
-            set { Text = value == DateTime.MinValue ? "" : value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture); }
+            set { base.Text = value == DateTime.MinValue ? "" : value.ToString("dd.MM.yyyy", CultureInfo.InvariantCulture); }
         }
 
         // prima i datum s vremenom ili kratki datum kulture (10.12.2026 00:00:00, 10.12.2026)

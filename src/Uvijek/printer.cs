@@ -62,6 +62,7 @@ namespace Uvijek
                 ev.Graphics.PageUnit = GraphicsUnit.Point;
                 po.gfx = XGraphics.FromGraphics(ev.Graphics, new XSize());
                 ispisiStranicu(po, ev.PageBounds.Width * 0.72, ev.PageBounds.Height * 0.72);
+                po.gfx.Dispose();
                 return po;
             }
             //pdf: sve stranice odjednom
@@ -237,9 +238,9 @@ namespace Uvijek
             return stranica;
         }
 
-        public static List<pisistring> kreirajZaglavljeIzvjestaja(DataTable tablica, string[] desno)
+        public static List<pisistring> kreirajZaglavljeIzvjestaja(DataTable tablica, string[] desno, int razmak = 2)
         {
-            var s = sirine(tablica, 2);
+            var s = sirine(tablica, razmak);
             var zaglavlje = new List<pisistring>();
             for (int i = 0; i < tablica.Columns.Count; i++)
                 zaglavlje.Add(new pisistring(tablica.Columns[i].ColumnName, s[i], uPopisu(desno, tablica.Columns[i].ColumnName), true, false, 0, false, true, ""));

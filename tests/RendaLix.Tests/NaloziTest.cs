@@ -37,6 +37,17 @@ public class NaloziTest
         OdgovoriPoruku();
         Ui(() => { Polje<MaskedTextBox>(f, "dateZaSve").Text = "24.12.2026"; Klik(f, "btnPromijeniDatum"); });
         Assert.Equal("2026-12-24", Sql("SELECT string_agg(DISTINCT datum::text, ',') FROM nalozi.stavkenaloga"));
+        // datum upisan kao DateTime u kulturi s mjesecom na prvom mjestu
+        OdgovoriPoruku();
+        Ui(() =>
+        {
+            var k = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
+            Polje<dateMaskedTextBox>(f, "dateZaSve").Date = new DateTime(2026, 12, 5);
+            System.Threading.Thread.CurrentThread.CurrentCulture = k;
+            Klik(f, "btnPromijeniDatum");
+        });
+        Assert.Equal("2026-12-05", Sql("SELECT string_agg(DISTINCT datum::text, ',') FROM nalozi.stavkenaloga"));
 
         OdgovoriPoruku();
         Ui(() => Klik(f, "btnBrisiSve"));
@@ -125,10 +136,11 @@ public class NaloziTest
     [Fact]
     public void PredlosciSpremanjeNoviNalogIUredivanje()
     {
-        var f = Pokreni("predlosci");
         Sql("DELETE FROM maticni_virmani.predlosci");
+        var f = Pokreni("predlosci");
         Ui(() =>
         {
+            Klik(f, "btnNoviNalogIzPredloska"); // nema predložaka
             UpisiNalog(f, "Najmodavac d.o.o.", "500,00");
             Klik(f, "btnSpremiPredlozak");
             Polje<TextBox>(f, "mtbNazivPredloska").Text = "Najam";
@@ -187,6 +199,11 @@ public class NaloziTest
 
         string greska = Ui(() => { Polje<TextBox>(f, "nmtbBroj").Text = "16"; Klik(f, "btnNoviIzUfe"); return Polje<Label>(f, "lblGreska").Text; });
         Assert.Equal("Nema podataka za upisani broj!", greska);
+
+        // mapa UF-a bez ufa.csv
+        File.Delete(Path.Combine(mapa, "ufa.csv"));
+        OtvoriGrupu(f, Grupa(f));
+        Assert.Equal("Nema podataka za upisani broj!", Ui(() => { Klik(f, "btnNoviIzUfe"); return Polje<Label>(f, "lblGreska").Text; }));
         Ui(() => f.Close());
     }
 }

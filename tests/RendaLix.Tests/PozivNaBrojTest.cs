@@ -31,6 +31,9 @@ public class PozivNaBrojTest
     [InlineData("HR26", "1236-12345678903-1236", true)]
     [InlineData("HR26", "1236-12345678901-1236", false)]
     [InlineData("HR27", "1236-1236", false)]    // četvrti dio mora biti 2
+    [InlineData("HR33", "12345678903-12345678903-1", true)]
+    [InlineData("HR33", "12345678903-12345678903", false)] // treći dio nedostaje
+    [InlineData("HR35", "1236-12345678903-1", false)]      // treći dio nije dopušten
     [InlineData("HR40", "05437039538", true)]   // MODUL10MODUL11
     [InlineData("HR40", "05437039539", false)]
     [InlineData("HR67", "12345678903", true)]

@@ -216,7 +216,7 @@ namespace RendaLix
             bool ok = false;
             for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
             {
-                if (Application.OpenForms[i].Name != "RendaLix") Application.OpenForms[i].Close();
+                if (Application.OpenForms[i].Name != "formRendaLix") Application.OpenForms[i].Close();
             }
 
             Baze.IMEBAZE = "postgres"; 
@@ -463,20 +463,20 @@ namespace RendaLix
                     else id = (int) dgv.CurrentRow.Cells["__predlosciid"].Value;
                 }
 
-                spremiNalog(novi, mtbNazivPrimatelja.Text, mtbPrimateljAdresa.Text, mtbPrimateljMjesto.Text,
+                if (!spremiNalog(novi, mtbNazivPrimatelja.Text, mtbPrimateljAdresa.Text, mtbPrimateljMjesto.Text,
                             comboDrzava.SelectedValue.ToString(), mtbModelPlatitelja.Text,
                             mtbModelPrimatelja.Text, mtbPnbPlatitelja.Text, mtbPnbPrimatelja.Text, mtbIBAN.Text,
                             nmtbIznos.DecimalValue, comboValuta.SelectedValue.ToString(),
                             comboBoxKategorijaNamjene.SelectedValue.ToString(), comboBoxSifraNamjene.SelectedValue.ToString(),
                             mtbOpisPlacanja.Text, "", dateDatumIzvrsenja.Date, grupanalogaid, mtbNazivPredloska.Text,
-                            bazaZaSpremanje, id,"","",mtbNazivPlatitelja.Text,mtbPlatiteljAdresa.Text,mtbPlatiteljMjesto.Text,mtbIBANPlatitelja.Text,checkBoxPlatiteljRucno.Checked); 
+                            bazaZaSpremanje, id,"","",mtbNazivPlatitelja.Text,mtbPlatiteljAdresa.Text,mtbPlatiteljMjesto.Text,mtbIBANPlatitelja.Text,checkBoxPlatiteljRucno.Checked)) return false;
 
                 return true;
             }
             return false;
         }
 
-        public static void spremiNalog(bool novi, string nazivprimatelja, string primateljadresa, string primateljmjesto, string drzava, string modelplatitelja, string modelprimatelja, string pnbplatitelja, string pnbprimatelja, string iban, decimal iznos, string valuta, string kategorijanamjene, string sifranamjene, string opisplacanja, string napomena, DateTime datumizvrsenja, int grupanalogaid, string nazivpredloska, string bazaZaSpremanje = "stavkenaloga", int id = (0), string baza = "", string shema = "",string platiteljnaziv="",string platiteljadresa="",string platiteljmjesto="",string ibanplatitelja = "",Boolean platiteljrucno=false)
+        public static bool spremiNalog(bool novi, string nazivprimatelja, string primateljadresa, string primateljmjesto, string drzava, string modelplatitelja, string modelprimatelja, string pnbplatitelja, string pnbprimatelja, string iban, decimal iznos, string valuta, string kategorijanamjene, string sifranamjene, string opisplacanja, string napomena, DateTime datumizvrsenja, int grupanalogaid, string nazivpredloska, string bazaZaSpremanje = "stavkenaloga", int id = (0), string baza = "", string shema = "",string platiteljnaziv="",string platiteljadresa="",string platiteljmjesto="",string ibanplatitelja = "",Boolean platiteljrucno=false)
         {
             if (baza == "") baza = Baze.imebazeVIRMANI;
             if (shema == "") shema = Baze.imeshemeVIRMANI;
@@ -524,13 +524,14 @@ namespace RendaLix
                 try
                 {
                     cmd.ExecuteNonQuery();
-                   
+                    return true;
                 }
                 catch (Exception ex)
                 {
                     Greska.spremigresku("Spremanje naloga \n" + ex.ToString(), true,"","");
                 }
             }
+            return false;
         }
         private bool provjeri()
         {
@@ -673,15 +674,15 @@ namespace RendaLix
                         break;
                     case "HR33":
                         if (pnb1 == "" || pnb2 == "" || pnb3 == "" || pnb4 != "") ok = false;
-                        ok = kontrolniBroj.ISO7064(pnb1) && kontrolniBroj.ISO7064(pnb2);
+                        else ok = kontrolniBroj.ISO7064(pnb1) && kontrolniBroj.ISO7064(pnb2);
                         break;
                     case "HR34":
                         if (pnb1 == "" || pnb2 == "" || pnb3 == "" || pnb4 != "") ok = false;
-                        ok = kontrolniBroj.ISO7064(pnb1) && kontrolniBroj.ISO7064(pnb2) && kontrolniBroj.MOD11INI(pnb3);
+                        else ok = kontrolniBroj.ISO7064(pnb1) && kontrolniBroj.ISO7064(pnb2) && kontrolniBroj.MOD11INI(pnb3);
                         break;
                     case "HR35":
                         if (pnb1 == "" || pnb2 == "" || pnb3 != "" || pnb4 != "") ok = false;
-                        ok = kontrolniBroj.MOD11INI(pnb1) && kontrolniBroj.ISO7064(pnb2);
+                        else ok = kontrolniBroj.MOD11INI(pnb1) && kontrolniBroj.ISO7064(pnb2);
                         break;
                     case "HR40":
                         ok = kontrolniBroj.MODUL10MODUL11(pnb1);
@@ -766,7 +767,7 @@ namespace RendaLix
         {
             novi = true;
             lblPartner.Text = "Novi nalog !";
-            mtbIBAN.Text = mtbNazivGrupeNaloga.Text = mtbPnbPlatitelja.Text = mtbPnbPrimatelja.Text = mtbNazivPrimatelja.Text = mtbPrimateljAdresa.Text = mtbPrimateljMjesto.Text = string.Empty;
+            mtbIBAN.Text = mtbPnbPlatitelja.Text = mtbPnbPrimatelja.Text = mtbNazivPrimatelja.Text = mtbPrimateljAdresa.Text = mtbPrimateljMjesto.Text = string.Empty;
             mtbOpisPlacanja.Text = " Plaćanje računa ";
             dateDatumIzvrsenja.Text = DateTime.Now.ToShortDateString();
             nmtbIznos.Text = "0,00";
@@ -887,6 +888,7 @@ namespace RendaLix
         }
         private void btnNoviNalogIzPredloska_Click(object sender, EventArgs e)
         {
+            if (comboBoxPredlosci.SelectedValue == null) return;
             var tablica = Baze.VratiTablicu("SELECT * FROM maticni_virmani.predlosci WHERE predlosciid=" + comboBoxPredlosci.SelectedValue.ToString(), Postavke.UcitajConnectionString(Baze.imebazeVIRMANI));
             if (tablica.Rows.Count > 0)
             {
@@ -973,7 +975,7 @@ namespace RendaLix
 
                 xmlDoc.CstmrCdtTrfInitn.GrpHdr = new GroupHeader32();
                 string messageid = "UN" + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString().PadLeft(2, '0') + DateTime.Now.Day.ToString().PadLeft(2, '0');
-                xmlDoc.CstmrCdtTrfInitn.GrpHdr.MsgId = messageid + dt.Minute.ToString().PadLeft(2, '0') + dt.Second.ToString().PadLeft(2, '0');
+                xmlDoc.CstmrCdtTrfInitn.GrpHdr.MsgId = messageid + dt.Hour.ToString().PadLeft(2, '0') + dt.Minute.ToString().PadLeft(2, '0') + dt.Second.ToString().PadLeft(2, '0');
                 xmlDoc.CstmrCdtTrfInitn.GrpHdr.CreDtTm = dt;
                 xmlDoc.CstmrCdtTrfInitn.GrpHdr.NbOfTxs = tablica.Rows.Count.ToString();
                 xmlDoc.CstmrCdtTrfInitn.GrpHdr.CtrlSum = (decimal)tablica.Compute("sum(Iznos)", "");
@@ -1190,7 +1192,8 @@ namespace RendaLix
         }
         private void izUfe()
         {
-            var rows = tablicaUfe.Select("ufabr='" + nmtbGodina.Text + mtbZnak.Text + nmtbBroj.Text.PadLeft(6) + "'");
+            //bez ufa.csv tablica nema stupaca
+            var rows = tablicaUfe.Columns.Contains("ufabr") ? tablicaUfe.Select("ufabr='" + nmtbGodina.Text + mtbZnak.Text + nmtbBroj.Text.PadLeft(6) + "'") : new DataRow[0];
             if (rows.Count() > 0)
             {
                 lblGreska.Text = "";
