@@ -463,15 +463,13 @@ namespace RendaLix
                     else id = (int) dgv.CurrentRow.Cells["__predlosciid"].Value;
                 }
 
-                if (!spremiNalog(novi, mtbNazivPrimatelja.Text, mtbPrimateljAdresa.Text, mtbPrimateljMjesto.Text,
+                return spremiNalog(novi, mtbNazivPrimatelja.Text, mtbPrimateljAdresa.Text, mtbPrimateljMjesto.Text,
                             comboDrzava.SelectedValue.ToString(), mtbModelPlatitelja.Text,
                             mtbModelPrimatelja.Text, mtbPnbPlatitelja.Text, mtbPnbPrimatelja.Text, mtbIBAN.Text,
                             nmtbIznos.DecimalValue, comboValuta.SelectedValue.ToString(),
                             comboBoxKategorijaNamjene.SelectedValue.ToString(), comboBoxSifraNamjene.SelectedValue.ToString(),
                             mtbOpisPlacanja.Text, "", dateDatumIzvrsenja.Date, grupanalogaid, mtbNazivPredloska.Text,
-                            bazaZaSpremanje, id,"","",mtbNazivPlatitelja.Text,mtbPlatiteljAdresa.Text,mtbPlatiteljMjesto.Text,mtbIBANPlatitelja.Text,checkBoxPlatiteljRucno.Checked)) return false;
-
-                return true;
+                            bazaZaSpremanje, id,"","",mtbNazivPlatitelja.Text,mtbPlatiteljAdresa.Text,mtbPlatiteljMjesto.Text,mtbIBANPlatitelja.Text,checkBoxPlatiteljRucno.Checked);
             }
             return false;
         }
