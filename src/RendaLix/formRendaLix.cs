@@ -64,7 +64,7 @@ namespace RendaLix
         private dateMaskedTextBox dateDatumIzvrsenja;
         private Button btnNoviNalog;
         private myComboBox comboBoxIbanPlatitelja;
-        private Label lblIbanPlatitleja;
+        private Label lblIbanPlatitelja;
         private Button btnNoviNalogIzPredloska;
         private myComboBox comboBoxPredlosci;
         private Label label15;
@@ -127,7 +127,7 @@ namespace RendaLix
                 btnPromjeniGrupu.Visible =false;
                 btnNoviNalogIzPredloska.Visible = false;
                 dateDatumIzvrsenja.Visible = false;
-                comboBoxIbanPlatitelja.Visible = lblIbanPlatitleja.Visible = false;
+                comboBoxIbanPlatitelja.Visible = lblIbanPlatitelja.Visible = false;
                 baza = "predlosci "; BackColor = Color.SteelBlue;
                 Text = Text + " - Uređivanje predložaka";
             }
@@ -789,7 +789,7 @@ namespace RendaLix
             }
 
         }
-        private void mtbPnbPlatitelja_Validated(object sender, EventArgs e)
+        private void mtbIBAN_Validated(object sender, EventArgs e)
         {
             mtbIBAN.Text = mtbIBAN.Text.ToUpper();
 
@@ -1418,7 +1418,7 @@ namespace RendaLix
             this.lblGrupaNaloga = new Label();
             this.btnBrisiNalog = new Button();
             this.btnNoviNalog = new Button();
-            this.lblIbanPlatitleja = new Label();
+            this.lblIbanPlatitelja = new Label();
             this.btnNoviNalogIzPredloska = new Button();
             this.urediPredloškeToolStripMenuItem = new ToolStripMenuItem();
             this.btnPromjenaBaze = new Button();
@@ -1873,15 +1873,15 @@ namespace RendaLix
             this.btnNoviNalog.UseVisualStyleBackColor = true;
             this.btnNoviNalog.Click += new EventHandler(this.btnNoviNalog_Click);
             // 
-            // lblIbanPlatitleja
+            // lblIbanPlatitelja
             // 
-            this.lblIbanPlatitleja.AutoSize = true;
-            this.lblIbanPlatitleja.Font = new Font("Microsoft Sans Serif", 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
-            this.lblIbanPlatitleja.Location = new Point(9, 65);
-            this.lblIbanPlatitleja.Name = "lblIbanPlatitleja";
-            this.lblIbanPlatitleja.Size = new Size(95, 17);
-            this.lblIbanPlatitleja.TabIndex = 41;
-            this.lblIbanPlatitleja.Text = "IBAN platitelja";
+            this.lblIbanPlatitelja.AutoSize = true;
+            this.lblIbanPlatitelja.Font = new Font("Microsoft Sans Serif", 10F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(238)));
+            this.lblIbanPlatitelja.Location = new Point(9, 65);
+            this.lblIbanPlatitelja.Name = "lblIbanPlatitelja";
+            this.lblIbanPlatitelja.Size = new Size(95, 17);
+            this.lblIbanPlatitelja.TabIndex = 41;
+            this.lblIbanPlatitelja.Text = "IBAN platitelja";
             // 
             // btnNoviNalogIzPredloska
             // 
@@ -2273,7 +2273,7 @@ namespace RendaLix
             this.mtbIBAN.Name = "mtbIBAN";
             this.mtbIBAN.Size = new Size(290, 23);
             this.mtbIBAN.TabIndex = 60;
-            this.mtbIBAN.Validated += new EventHandler(this.mtbPnbPlatitelja_Validated);
+            this.mtbIBAN.Validated += new EventHandler(this.mtbIBAN_Validated);
             // 
             // comboValuta
             // 
@@ -2413,7 +2413,7 @@ namespace RendaLix
             this.Controls.Add(this.btnPromjenaBaze);
             this.Controls.Add(this.comboBoxPredlosci);
             this.Controls.Add(this.btnNoviNalogIzPredloska);
-            this.Controls.Add(this.lblIbanPlatitleja);
+            this.Controls.Add(this.lblIbanPlatitelja);
             this.Controls.Add(this.comboBoxIbanPlatitelja);
             this.Controls.Add(this.btnNoviNalog);
             this.Controls.Add(this.btnBrisiNalog);
