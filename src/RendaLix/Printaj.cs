@@ -209,18 +209,13 @@ namespace RendaLix
             //argumenti za razmak s gornje margine
             double razmak = 0.00;
             string ra = PostavkeVirmani.vratiPostavku("pocetakispisa").Trim();
-            if (ra != "") razmak = Convert.ToDouble(PostavkeVirmani.vratiPostavku("pocetakispisa").Trim());
+            if (ra != "") razmak = Convert.ToDouble(ra);
 
             //ispis virmana 3 po stranici
             double visina = 10 + razmak;
             double visina1 = visina;
             int tab = 0;
             po.printFont = new XFont(po.font, 11, XFontStyleEx.Regular, po.pdfFontOptions);
-            var velicinaLiniije1 = po.printFont.GetHeight();
-            double visinaPageIspisa = po.pagePDF.Height / po.printFont.GetHeight() - 10 - 15;
-
-            double linespacing = po.printFont.Size * 6;
-
             string ibanPlatitelja = (Uvijek.Baze.npgsqlScalar("SELECT iban FROM " + Uvijek.Baze.imeshemeVIRMANI + ".ibanplatitelja WHERE ibanplatiteljaid=" +
                 Uvijek.Baze.npgsqlScalar("select ibanplatiteljaid FROM " + Uvijek.Baze.imeshemeVIRMANI + ".grupanaloga WHERE grupanalogaid=" +
                 tablica.Rows[0]["__grupanalogaid"].ToString(), Uvijek.Postavke.UcitajConnectionString(Uvijek.Baze.imebazeVIRMANI, null, null), true, null, true).ToString(),
@@ -248,14 +243,14 @@ namespace RendaLix
                 po.gfx.DrawString(k["__modelplatitelja"].ToString() + k["__pnbplatitelja"].ToString(), new XFont(po.font,10), XBrushes.Black, 427, visina1 + 43, new XStringFormat());
                 
 
-                po.gfx.DrawString(k["IBAN"].ToString(), po.printFont, XBrushes.Black, 215, visina1 + (58 ), new XStringFormat());
-                po.gfx.DrawString(k["IBAN"].ToString(), po.printFont, XBrushes.Black, 427, visina1 + (58), new XStringFormat());
+                po.gfx.DrawString(k["IBAN"].ToString(), po.printFont, XBrushes.Black, 215, visina1 + 58, new XStringFormat());
+                po.gfx.DrawString(k["IBAN"].ToString(), po.printFont, XBrushes.Black, 427, visina1 + 58, new XStringFormat());
                 po.gfx.DrawString(k["__modelprimatelja"].ToString(), po.printFont, XBrushes.Black, 142, visina1 + 84, new XStringFormat());
                 po.gfx.DrawString(k["__pnbprimatelja"].ToString(), po.printFont, XBrushes.Black, 206, visina1 + 84, new XStringFormat());
                 po.gfx.DrawString(k["__modelprimatelja"].ToString() + k["__pnbprimatelja"].ToString(), new XFont(po.font,10), XBrushes.Black, 427, visina1 + 84, new XStringFormat());
                 
-                po.gfx.DrawString(k["__sifranamjene"].ToString(), po.printFont, XBrushes.Black, 144, visina1 + (107 ), new XStringFormat());
-                if (k["Datum"].ToString()!="" && ((DateTime)k["Datum"])>DateTime.MinValue) po.gfx.DrawString(((DateTime)k["Datum"]).ToShortDateString(),po.printFont, XBrushes.Black, 144, visina1 + (132 ), new XStringFormat());
+                po.gfx.DrawString(k["__sifranamjene"].ToString(), po.printFont, XBrushes.Black, 144, visina1 + 107, new XStringFormat());
+                if (k["Datum"].ToString()!="" && ((DateTime)k["Datum"])>DateTime.MinValue) po.gfx.DrawString(((DateTime)k["Datum"]).ToShortDateString(),po.printFont, XBrushes.Black, 144, visina1 + 132, new XStringFormat());
 
                 var tf = new XTextFormatter(po.gfx);
                 var rect = new XRect(234, visina1 + 99, 180, 50);
@@ -285,7 +280,7 @@ namespace RendaLix
                 tf.DrawString(primatelj, new XFont(po.font,8), Brushes.Black, rect);
                 razmak = 0.00;
                 ra = PostavkeVirmani.vratiPostavku("razmakispisa").Trim();
-                if (ra != "") razmak = Convert.ToDouble(PostavkeVirmani.vratiPostavku("razmakispisa").Trim());
+                if (ra != "") razmak = Convert.ToDouble(ra);
                 visina1 += 285.0 + razmak ;
 
                 tab++;

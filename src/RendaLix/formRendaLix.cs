@@ -181,7 +181,7 @@ namespace RendaLix
                     postaviFormu();
                                                        
                     comboDrzava.SelectedValue = "HR";
-                    nmtbGodina.Text = (DateTime.Now.Year.ToString());
+                    nmtbGodina.Text = DateTime.Now.Year.ToString();
                 }
             }
             else Close();
@@ -274,8 +274,7 @@ namespace RendaLix
 
                 if (!File.Exists(Postavke.imePostavke()))
                 {
-                    if (!File.Exists(Postavke.imePostavke()))
-                        File.Copy(xx.dirhome() + "eureka" + xx.dir() + "postavke.xml", Postavke.imePostavke());
+                    File.Copy(xx.dirhome() + "eureka" + xx.dir() + "postavke.xml", Postavke.imePostavke());
 
                     var pst = new Postavke();
                     pst.ShowDialog();
@@ -474,7 +473,7 @@ namespace RendaLix
             return false;
         }
 
-        public static bool spremiNalog(bool novi, string nazivprimatelja, string primateljadresa, string primateljmjesto, string drzava, string modelplatitelja, string modelprimatelja, string pnbplatitelja, string pnbprimatelja, string iban, decimal iznos, string valuta, string kategorijanamjene, string sifranamjene, string opisplacanja, string napomena, DateTime datumizvrsenja, int grupanalogaid, string nazivpredloska, string bazaZaSpremanje = "stavkenaloga", int id = (0), string baza = "", string shema = "",string platiteljnaziv="",string platiteljadresa="",string platiteljmjesto="",string ibanplatitelja = "",Boolean platiteljrucno=false)
+        public static bool spremiNalog(bool novi, string nazivprimatelja, string primateljadresa, string primateljmjesto, string drzava, string modelplatitelja, string modelprimatelja, string pnbplatitelja, string pnbprimatelja, string iban, decimal iznos, string valuta, string kategorijanamjene, string sifranamjene, string opisplacanja, string napomena, DateTime datumizvrsenja, int grupanalogaid, string nazivpredloska, string bazaZaSpremanje = "stavkenaloga", int id = 0, string baza = "", string shema = "",string platiteljnaziv="",string platiteljadresa="",string platiteljmjesto="",string ibanplatitelja = "",Boolean platiteljrucno=false)
         {
             if (baza == "") baza = Baze.imebazeVIRMANI;
             if (shema == "") shema = Baze.imeshemeVIRMANI;
@@ -776,8 +775,8 @@ namespace RendaLix
 
             if (grupa.batchbooking)
             {
-                comboBoxKategorijaNamjene.SelectedValue = (grupa.kategorijanamjene);
-                comboBoxSifraNamjene.SelectedValue = (grupa.sifranamjene);
+                comboBoxKategorijaNamjene.SelectedValue = grupa.kategorijanamjene;
+                comboBoxSifraNamjene.SelectedValue = grupa.sifranamjene;
                 mtbModelPrimatelja.Text = grupa.modelprimatelja;
                 mtbPnbPrimatelja.Text = grupa.pnbprimatelja;
             }
@@ -906,8 +905,8 @@ namespace RendaLix
 
                 if (grupa.batchbooking)
                 {
-                    comboBoxKategorijaNamjene.SelectedValue = (grupa.kategorijanamjene);
-                    comboBoxSifraNamjene.SelectedValue = (grupa.sifranamjene);
+                    comboBoxKategorijaNamjene.SelectedValue = grupa.kategorijanamjene;
+                    comboBoxSifraNamjene.SelectedValue = grupa.sifranamjene;
                     mtbModelPrimatelja.Text = grupa.modelprimatelja;
                     mtbPnbPrimatelja.Text = grupa.pnbprimatelja;
                 }
