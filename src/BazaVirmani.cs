@@ -29,7 +29,7 @@ namespace RendaLix
 
         public static Baza ibanPlatitelja(string shema="")
         {
-            if (shema == "") shema = Uvijek.Baze.BazaPodaci.imeshemeVIRMANI;
+            if (shema == "") shema = Uvijek.Baze.imeshemeVIRMANI;
             Baza b = new Baza(shema, "ibanplatitelja");
             b.dodajKolonu("ibanplatiteljaid", "serial", "NOT NULL", "pk", "ibanplatitelja", "", "", false);
             b.dodajKolonu("opis", "character varying(100)", "", "", "", "", "", false);
@@ -41,7 +41,7 @@ namespace RendaLix
 
         public static Baza maticni(string shema = "")
         {
-            if (shema == "") shema = Uvijek.Baze.BazaPodaci.imeshemeVIRMANI;
+            if (shema == "") shema = Uvijek.Baze.imeshemeVIRMANI;
             Baza b = new Baza(shema, "maticni");
             b.dodajKolonu("maticniid", "serial", "NOT NULL", "pk", "maticni", "", "", false);
             b.dodajKolonu("nazivpostavke", "character varying(100)", "", "", "", "", "", false);
@@ -52,7 +52,7 @@ namespace RendaLix
 
         public static Baza grupanaloga(string shema = "")
         {
-            if (shema == "") shema = Uvijek.Baze.BazaPodaci.imeshemeVIRMANI;
+            if (shema == "") shema = Uvijek.Baze.imeshemeVIRMANI;
             Baza b = new Baza(shema, "grupanaloga");
             b.dodajKolonu("grupanalogaid", "serial", "NOT NULL", "pk", "grupanaloga", "", "", false);
             b.dodajKolonu("ibanplatiteljaid", "integer", "0", "", "", "", "", true);
@@ -68,7 +68,7 @@ namespace RendaLix
 
         public static Baza stavkenaloga(string shema = "")
         {
-            if (shema == "") shema = Uvijek.Baze.BazaPodaci.imeshemeVIRMANI;
+            if (shema == "") shema = Uvijek.Baze.imeshemeVIRMANI;
             Baza b = new Baza(shema, "stavkenaloga");
             b.dodajKolonu("stavkenalogaid", "serial", "NOT NULL", "pk", "stavkenaloga", "", "", false);
             b.dodajKolonu("grupanalogaid", "integer", "", "fk", "stavkenaloga_grupanaloga", shema + ".grupanaloga", "grupanalogaid", true);

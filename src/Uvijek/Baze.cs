@@ -13,14 +13,6 @@ namespace Uvijek
         // baza i shema virmana
         public static string imebazeVIRMANI = "", imeshemeVIRMANI = "";
 
-        public static class BazaPodaci
-        {
-            public static string imeshemeVIRMANI
-            {
-                get { return Baze.imeshemeVIRMANI; }
-            }
-        }
-
         public static object npgsqlScalar(string sql, string connectionString, bool prikaziGresku = true, NpgsqlParameter[] parametri = null, bool praznoUmjestoNull = false)
         {
             object rez = null;
