@@ -7,7 +7,7 @@ using Uvijek;
 using Xunit;
 using static Okolina;
 
-// job 2 (grupe naloga) i job 11 (Postavke virmana)
+// grupe naloga i Postavke virmana
 public class GrupeIPostavkeTest
 {
     [Fact]

@@ -7,7 +7,7 @@ using RendaLix;
 using Xunit;
 using static Okolina;
 
-// job 9 (pregled naloga), 10 (HUB-3 obrasci), 13 (Printaj.posaljiTablicuNaIspis) i prijelom stranica
+// pregled naloga, HUB-3 obrasci, Printaj.posaljiTablicuNaIspis i prijelom stranica
 public class IspisTest
 {
     [Fact]

@@ -7,7 +7,7 @@ using Uvijek;
 using Xunit;
 using static Okolina;
 
-// job 3 (nalozi), 4 (platitelj), 5 (partner iz adresara), 6 (predlošci), 7 (UF-e)
+// nalozi, platitelj, partner iz adresara, predlošci i UF-e
 public class NaloziTest
 {
     static long Broj(string shema) => (long)Sql("SELECT count(*) FROM " + shema + ".stavkenaloga");

@@ -8,7 +8,7 @@ using Uvijek;
 using Xunit;
 using static Okolina;
 
-// job 1 (start, izbor baze), job 11 (Opće postavke), job 12 (rezervna kopija)
+// start i izbor baze, Opće postavke i rezervna kopija
 public class PokretanjeTest
 {
     const string TABLICE = "SELECT count(*) FROM information_schema.tables WHERE table_schema||'.'||table_name IN " +

@@ -2,7 +2,7 @@ using RendaLix;
 using Uvijek;
 using Xunit;
 
-// job 13: provjera modela i poziva na broj, kako je zovu drugi programi, i IBAN-a
+// provjera modela i poziva na broj, kako je zovu drugi programi, i IBAN-a
 public class PozivNaBrojTest
 {
     [Theory]

@@ -7,7 +7,7 @@ using System.Xml.Schema;
 using Xunit;
 using static Okolina;
 
-// job 8: SEPA datoteka pain.001.001.03
+// SEPA datoteka pain.001.001.03
 public class SepaTest
 {
     static readonly XNamespace ns = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03";
