@@ -69,7 +69,7 @@ public class NaloziTest
     }
 
     [Fact]
-    public void IbanPlateljaGrupeIRucniUnosPlatitelja()
+    public void IbanPlatiteljaGrupeIRucniUnosPlatitelja()
     {
         var f = Pokreni("platitelj");
         int prvi = Convert.ToInt32(Sql("INSERT INTO platitelj.ibanplatitelja (opis, iban, bic) VALUES ('A banka', 'HR1723600001101234565', 'ZABAHR2X') RETURNING ibanplatiteljaid"));
