@@ -1181,7 +1181,7 @@ namespace RendaLix
         }
         private void nmtbGodina_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Return)
             {
                 lblGreska.Text = "";
                 izUfe();
