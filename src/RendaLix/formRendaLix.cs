@@ -297,8 +297,7 @@ namespace RendaLix
             BAZA.adresarMaticni().provjeri();
 
             BAZA.kontakti().provjeri();
-            string ime = Baze.imeshemeVIRMANI;
-            Baze.dodajShemu(ime, Postavke.UcitajConnectionString(Baze.imebazeVIRMANI));
+            Baze.dodajShemu(Baze.imeshemeVIRMANI, Postavke.UcitajConnectionString(Baze.imebazeVIRMANI));
             Baze.dodajShemu("maticni_virmani", Postavke.UcitajConnectionString(Baze.imebazeVIRMANI));
 
             BAZA.banka().provjeri();
@@ -1026,8 +1025,7 @@ namespace RendaLix
                     }
                     #endregion
 
-                    decimal ctrlSum;
-                    ctrlSum = 0;
+                    decimal ctrlSum = 0;
                     var toprim = new List<CreditTransferTransactionInformation10>();
                     do
                     {
